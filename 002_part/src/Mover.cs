@@ -1,0 +1,55 @@
+using UnityEngine;
+
+
+
+
+[System.Serializable]
+
+[RequireComponent (typeof (CharacterController))]
+
+public class Mover : MonoBehaviour
+
+{
+
+	public float speed = 6.0f;
+
+	public float jumpSpeed = 8.0f;
+
+	public float gravity = 20.0f;
+
+	
+
+	private Vector3 moveDirection = Vector3.zero;
+
+	private bool grounded;
+
+void FixedUpdate() 
+
+	{
+
+		// The device tilt drives walking: acceleration.y maps to local x and acceleration.x maps
+		// to local z, then the result is turned into world space.
+		moveDirection = new Vector3(Input.acceleration.y, 0, Input.acceleration.x);
+
+		moveDirection = transform.TransformDirection(moveDirection);
+
+		moveDirection *= speed;
+
+		if (Input.GetButton("Jump"))
+
+			moveDirection.y = jumpSpeed;
+
+		// moveDirection is rebuilt every step, so gravity never builds up. Each step applies only
+		// gravity*deltaTime of downward speed.
+		moveDirection.y -= gravity * Time.deltaTime;
+
+		
+
+		CharacterController controller = (CharacterController)GetComponent(typeof(CharacterController));
+
+		// Move takes a displacement, so the velocity is scaled by the frame time here.
+		CollisionFlags flags = controller.Move(moveDirection * Time.deltaTime);
+
+	}
+
+}

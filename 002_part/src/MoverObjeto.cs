@@ -1,0 +1,155 @@
+using UnityEngine;
+
+
+
+
+[System.Serializable]
+
+public class MoverObjeto : MonoBehaviour {
+
+	public GameObject IconoCoger;
+
+	public GameObject target;
+
+	public bool cogido;
+
+	public bool x;
+
+	public bool y;
+
+	public bool z;
+
+	public Quaternion rotIni;
+
+	public  Vector3 posIni;
+
+
+
+	void Start () 
+
+	{
+
+		// The spawn pose is recorded so the object can be put back if it falls below y -10.
+		posIni 			= transform.position;
+
+		rotIni 			= transform.localRotation;
+
+		IconoCoger.SetActive (false);
+
+		// The "Accion" tag marks this object as something that can be interacted with.
+		gameObject.tag	= "Accion";
+
+
+
+	}
+
+
+
+	void Lanzar ()
+
+	{
+
+		// Toggles between held and dropped. Gravity is turned off while the object is held.
+		if (cogido == false) {
+
+			IconoCoger.SetActive (true);
+
+			GetComponent<Rigidbody>().useGravity = false;
+
+			cogido = true;
+
+
+
+		} else {
+
+			IconoCoger.SetActive (false);
+
+			GetComponent<Rigidbody>().useGravity = true;
+
+			cogido = false;
+
+			
+
+
+
+			}
+
+
+
+	}
+
+	void Update () {
+
+		bool si = true;
+
+				if (transform.position.y <= -10) {
+
+			transform.position 		=posIni;
+
+			transform.rotation 		=rotIni;
+
+			}
+
+		// The parent is set every frame: while held the object follows target, otherwise it is
+		// detached.
+		if (cogido == si)
+
+			transform.parent = target.transform;
+
+		else {
+
+			transform.parent = null;
+
+			// These lock single quaternion components, not Euler angles, to their starting values,
+			// so the resulting rotation is not normalized.
+			if (x == si) {
+
+				float valZ = rotIni.x;
+
+				Quaternion temp = transform.rotation;
+
+				float temp3 = temp.x = valZ;
+
+				transform.rotation = temp;
+
+				}
+
+							
+
+			if (y == si) {
+
+			float valZ = rotIni.y;
+
+			Quaternion temp = transform.rotation;
+
+			float temp3 = temp.y = valZ;
+
+			transform.rotation = temp;
+
+			}
+
+				
+
+			if (z == si) {
+
+			float valZ = rotIni.z;
+
+			Quaternion temp = transform.rotation;
+
+			float temp3 = temp.z = valZ;
+
+			transform.rotation = temp;
+
+			}
+
+			
+
+			}
+
+		
+
+
+
+	}
+
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+[System.Serializable]
+public class TiempoNivel : MonoBehaviour
+{
+    public System.Single tiempo;
+    public System.String nivel = string.Empty;
+
+    public virtual System.Collections.IEnumerator Start()
+    {
+        // Waits tiempo seconds after the object starts, then loads the scene named nivel.
+        yield return new WaitForSeconds(tiempo);
+        Application.LoadLevel(nivel);
+    }
+
+    public virtual void Main()
+    {
+
+    }
+}

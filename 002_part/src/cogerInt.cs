@@ -1,0 +1,15 @@
+using UnityEngine;
+
+[System.Serializable]
+public class cogerInt : MonoBehaviour {
+	public int numero;
+	public bool SensX;
+	public bool SensY;
+
+	public virtual void Update(){
+		bool _37 = true;
+		// Shown rounded to whole numbers; if both flags are set, SensY wins.
+		if(SensX == _37) GetComponent<GUIText>().text = string.Empty + PlayerPrefs.GetFloat("SensX").ToString("f0");
+		if(SensY == _37) GetComponent<GUIText>().text = string.Empty + PlayerPrefs.GetFloat("SensY").ToString("f0");
+	}
+}
