@@ -91,6 +91,13 @@ public static class Levels
         accion.textIngles1 = "A key.";
     }
 
+    /// <summary>The screen point of a world point, seen from a camera at the origin looking along z.</summary>
+    public static Vector3 ScreenPoint(Vector3 world)
+    {
+        float tan = Mathf.Tan(30 * Mathf.Deg2Rad), aspect = (float)Screen.width / Screen.height;
+        return new Vector3((world.x / world.z / (tan * aspect) + 1) * Screen.width / 2, (world.y / world.z / tan + 1) * Screen.height / 2, 0);
+    }
+
     public static void Register()
     {
         Host.RegisterLevel("Menu", 0, Menu);
@@ -102,8 +109,7 @@ static class Program
 {
     static void Click(Vector3 world)
     {
-        float tan = Mathf.Tan(30 * Mathf.Deg2Rad), aspect = (float)Screen.width / Screen.height;
-        Host.SetMouse(new Vector3((world.x / world.z / (tan * aspect) + 1) * Screen.width / 2, (world.y / world.z / tan + 1) * Screen.height / 2, 0));
+        Host.SetMouse(Levels.ScreenPoint(world));
         Host.Press("Fire1");
         Host.Frame();
     }

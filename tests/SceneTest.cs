@@ -1,0 +1,33 @@
+// Test helpers: every test starts over (the engine stand-in, PlayerPrefs and the scripts' static
+// fields) and builds, through the host's side, the objects that its job needs.
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public abstract class SceneTest
+{
+    protected SceneTest()
+    {
+        Host.Reset();
+        PlayerPrefs.DeleteAll();
+        Texto.text = "";
+        Texto.counter = 0;
+        Inventario.objeto = null;
+        Inventario.recoger = false;
+        Control.elegido = null;
+        Gui.codigo = "";
+        Codigo.pref = "";
+        PalancaElectricidad.numero = 0;
+        PalancaElectricidad.palanca1 = PalancaElectricidad.palanca2 = PalancaElectricidad.palanca3 = false;
+        PalancaElectricidad.palanca4 = PalancaElectricidad.palanca5 = false;
+    }
+
+    protected static GameObject Obj(string name, Transform parent = null, bool active = true) => Levels.Obj(name, parent, active);
+
+    protected static bool Shown(string name) => GameObject.Find(name) != null;
+
+    /// <summary>A touch of the next frame at a viewport point (0..1).</summary>
+    protected static void TouchAt(float x, float y, TouchPhase phase = TouchPhase.Began) =>
+        Host.SetTouches(new Touch { phase = phase, position = new Vector2(x * Screen.width, y * Screen.height) });
+}
