@@ -53,7 +53,7 @@ public static class Levels
     public static void Level1()
     {
         Obj("SONIDO").AddComponent<AudioSource>();
-        var jugador = Obj("Jugador");
+        var jugador = Obj("Jugador", null, false);
         jugador.tag = "Player";
         jugador.AddComponent<CharacterController>();
         var camara = Obj("Camara Jugador", jugador.transform);
