@@ -345,7 +345,7 @@ public class Gui : MonoBehaviour
 		{
 			for (int i = 0, len = Input.touches.Length; i < len; i++)
 			if(Input.touches[i].phase==TouchPhase.Began&&GetComponent<GUITexture>().HitTest(Input.touches[i].position))
-			{ if(CF == true) continue;
+			{ if(CF == true) {Caja(); continue;}
 				StartCoroutine(Lanzar());
 			}
 		}
