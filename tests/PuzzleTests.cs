@@ -150,15 +150,16 @@ public class PuzzleTests : SceneTest
     [Fact]
     public void ALeverSkippedIsFineButALowerOneResetsEveryLever()
     {
-        var levers = Levers(out _, out _);
+        var levers = Levers(out _, out var nuevo);
         Pull(levers[0]);
         Pull(levers[2]);
         Assert.True(On(levers[0]) && On(levers[2]));
         Pull(levers[1]);
         Assert.Equal(0, PlayerPrefs.GetInt("Palanca"));
         Assert.All(levers, l => Assert.True(On(l, false)));
-        Pull(levers[0]);
-        Assert.True(On(levers[0]));
+        for (int i = 1; i < 5; i++) Pull(levers[i]);
+        Assert.True(On(levers[4]));
+        Assert.False(nuevo.activeSelf);
     }
 
     static GameObject Button(out Animation puertas, out Material glow)

@@ -206,36 +206,36 @@ public class PalancaElectricidad : MonoBehaviour
 			}
 
 			// A zero "Palanca" is shared across every lever, so one wrong pull resets them all:
-			// flags are cleared, numero goes back to 0 and each lever swings back.
+			// each lever clears its own flag, numero goes back to 0 and each lever swings back.
 			if (PlayerPrefs.GetInt("Palanca") == 0) {
 
 				GetComponent<Collider>().enabled = true;
 
-					if(num==1) {
+					if(posicion==1) {
 
 						palanca1 = false;
 
 					}
 
-					if(num==2) {
+					if(posicion==2) {
 
 						palanca2 = false;
 
 					}
 
-					if(num==3) {
+					if(posicion==3) {
 
 						palanca3 = false;
 
 					}
 
-					if(num==4) {
+					if(posicion==4) {
 
 						palanca4 = false;
 
 					}
 
-					if(num==5) {
+					if(posicion==5) {
 
 						palanca5 = false;
 
