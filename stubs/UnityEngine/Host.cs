@@ -244,7 +244,7 @@ namespace UnityEngine
         {
             try
             {
-                r.dead = !r.body.MoveNext();
+                if (!r.body.MoveNext()) r.dead = true;
             }
             catch (Exception e)
             {
