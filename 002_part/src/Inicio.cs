@@ -391,7 +391,7 @@ public class Inicio : MonoBehaviour {
 		
 		}
 		
-		if(PlayerPrefs.HasKey(Boo.Lang.Runtime.RuntimeServices.op_Addition("Medio Sandwich ", "Recogido")))//Comprobamos si tiene "Medio Sandwich " y lo activa
+		if(PlayerPrefs.HasKey(Boo.Lang.Runtime.RuntimeServices.op_Addition("Medio Sandwich", "Recogido")))//Comprobamos si tiene "Medio Sandwich" y lo activa
 		{
 		
 			int i = 1000;
