@@ -5,13 +5,13 @@ using Xunit;
 
 public class LevelTests : SceneTest
 {
-    // Level 1 without a reset: the player at the origin, looking at the key pickup.
+    // Level 1 without a reset: the player (switched on by Inicio) at the origin, looking at the key pickup.
     static GameObject Level()
     {
         Levels.Register();
         PlayerPrefs.SetInt("Nuevo", 1);
         Host.Load("Nivel1");
-        return GameObject.Find("Camara Jugador");
+        return GameObject.Find("Inicio").GetComponent<Inicio>().Player.transform.GetChild(0).gameObject;
     }
 
     static Accion Thing(string name, float x, float z)
