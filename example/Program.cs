@@ -14,7 +14,7 @@ public static class Levels
         return g;
     }
 
-    static GameObject Button(string name, Transform parent, float x, Action<Botonnuevojuego> set)
+    public static GameObject Button(string name, Transform parent, float x, Action<Botonnuevojuego> set)
     {
         var b = Obj(name, parent);
         b.tag = "Boton";
@@ -91,11 +91,13 @@ public static class Levels
         accion.textIngles1 = "A key.";
     }
 
-    /// <summary>The screen point of a world point, seen from a camera at the origin looking along z.</summary>
-    public static Vector3 ScreenPoint(Vector3 world)
+    /// <summary>A Fire1 click, in one frame, on the screen point of a world point seen from a camera at the origin looking along z.</summary>
+    public static void Click(Vector3 world)
     {
         float tan = Mathf.Tan(30 * Mathf.Deg2Rad), aspect = (float)Screen.width / Screen.height;
-        return new Vector3((world.x / world.z / (tan * aspect) + 1) * Screen.width / 2, (world.y / world.z / tan + 1) * Screen.height / 2, 0);
+        Host.SetMouse(new Vector3((world.x / world.z / (tan * aspect) + 1) * Screen.width / 2, (world.y / world.z / tan + 1) * Screen.height / 2, 0));
+        Host.Press("Fire1");
+        Host.Frame();
     }
 
     public static void Register()
@@ -107,13 +109,6 @@ public static class Levels
 
 static class Program
 {
-    static void Click(Vector3 world)
-    {
-        Host.SetMouse(Levels.ScreenPoint(world));
-        Host.Press("Fire1");
-        Host.Frame();
-    }
-
     static void Main()
     {
         Levels.Register();
@@ -122,11 +117,11 @@ static class Program
         Console.WriteLine("> 6 s: background shown " + (GameObject.Find("Fondo") != null) + ", menu shown " + (GameObject.Find("Menu") != null));
         Host.Run(6.2f);
         Console.WriteLine("> 12.2 s: sign shown " + (GameObject.Find("Cartel") != null) + ", menu shown " + (GameObject.Find("Menu") != null));
-        Click(new Vector3(-2, 0, 5));
+        Levels.Click(new Vector3(-2, 0, 5));
         Console.WriteLine("> New game: Sure shown " + (GameObject.Find("Sure") != null) + ", Menu hidden " + (GameObject.Find("Menu") == null));
-        Click(new Vector3(0, 0, 5));
+        Levels.Click(new Vector3(0, 0, 5));
         Console.WriteLine("> Yes: zona " + PlayerPrefs.GetInt("zona") + ", Reset " + PlayerPrefs.HasKey("Reset") + ", Capitulos shown " + (GameObject.Find("Capitulos") != null));
-        Click(new Vector3(2, 0, 5));
+        Levels.Click(new Vector3(2, 0, 5));
         Console.WriteLine("> Chapter 1: level " + Application.loadedLevel + " (" + Application.loadedLevelName + ")");
         Host.Run(14.1f);
         Console.WriteLine("> 14 s later: player active " + (GameObject.Find("Jugador") != null) + ", pointer on the key " + (GameObject.Find("Puntero") != null));

@@ -5,16 +5,6 @@ using Xunit;
 
 public class MenuTests : SceneTest
 {
-    static GameObject Boton(string name, GameObject parent, float x, Action<Botonnuevojuego> set)
-    {
-        var b = Obj(name, parent.transform);
-        b.tag = "Boton";
-        b.transform.position = new Vector3(x, 0, 5);
-        b.AddComponent<BoxCollider>();
-        set(b.AddComponent<Botonnuevojuego>());
-        return b;
-    }
-
     /// <summary>The scene menu: the buttons start while Menu, Sure and Capitulos are up, then the last two hide.</summary>
     static GameObject SceneMenu()
     {
@@ -25,25 +15,20 @@ public class MenuTests : SceneTest
         Obj("Inicio").AddComponent<Animation>();
         GameObject menu = Obj("Menu"), sure = Obj("Sure"), caps = Obj("Capitulos");
         var reset = Obj("Botones", menu.transform).AddComponent<NohayReset>();
-        reset.NuevoJuego = Boton("Nuevo", menu, -2, b => b.NuevoJuego = true);
-        reset.Continuar = Boton("Continuar", menu, -3, b => b.Continuar = true);
-        Boton("Si", sure, 0, b => b.si = true);
-        Boton("No", sure, 1, b => b.no = true);
-        Boton("C1", caps, 2, b => b.C1 = true);
-        Boton("C2", caps, 3, b => b.C2 = true);
-        Boton("C3", caps, 4, b => b.C3 = true);
+        reset.NuevoJuego = Levels.Button("Nuevo", menu.transform, -2, b => b.NuevoJuego = true);
+        reset.Continuar = Levels.Button("Continuar", menu.transform, -3, b => b.Continuar = true);
+        Levels.Button("Si", sure.transform, 0, b => b.si = true);
+        Levels.Button("No", sure.transform, 1, b => b.no = true);
+        Levels.Button("C1", caps.transform, 2, b => b.C1 = true);
+        Levels.Button("C2", caps.transform, 3, b => b.C2 = true);
+        Levels.Button("C3", caps.transform, 4, b => b.C3 = true);
         Host.Frame();
         sure.SetActive(false);
         caps.SetActive(false);
         return caps;
     }
 
-    static void Click(float x, float y = 0)
-    {
-        Host.SetMouse(Levels.ScreenPoint(new Vector3(x, y, 5)));
-        Host.Press("Fire1");
-        Host.Frame();
-    }
+    static void Click(float x, float y = 0) => Levels.Click(new Vector3(x, y, 5));
 
     static Gui Tap(string name, float x, float y, GameObject parent = null)
     {

@@ -29,12 +29,7 @@ public class PuzzleTests : SceneTest
         return pantalla;
     }
 
-    static void Click(string key)
-    {
-        Host.SetMouse(Levels.ScreenPoint(GameObject.Find(key).transform.position));
-        Host.Press("Fire1");
-        Host.Frame();
-    }
+    static void Click(string key) => Levels.Click(GameObject.Find(key).transform.position);
 
     [Fact]
     public void RightCodeOnTheKeypadBlinksCorrectAndOpensTheDoor()
