@@ -22,20 +22,9 @@ public class LevelTests : SceneTest
         return g.AddComponent<Accion>();
     }
 
-    static GameObject Button(string name, float x, float y)
-    {
-        var b = Obj(name);
-        b.transform.position = new Vector3(x, y, 1);
-        b.transform.localScale = new Vector3(.1f, .1f, 1);
-        b.AddComponent<GUITexture>();
-        return b;
-    }
-
-    static Gui Pad(string name, float x, float y) => Button(name, x, y).AddComponent<Gui>();
-
     static MenuUsar Use()
     {
-        var b = Button("Usar", .5f, .1f);
+        var b = GuiButton("Usar", .5f, .1f);
         Obj("Etiqueta", b.transform).AddComponent<GUIText>();
         var m = b.AddComponent<MenuUsar>();
         m.Usar = true;

@@ -30,15 +30,6 @@ public class MenuTests : SceneTest
 
     static void Click(float x, float y = 0) => Levels.Click(new Vector3(x, y, 5));
 
-    static Gui Tap(string name, float x, float y, GameObject parent = null)
-    {
-        var g = Obj(name, parent?.transform);
-        g.transform.position = new Vector3(x, y, 0);
-        g.transform.localScale = new Vector3(0.1f, 0.1f, 1);
-        g.AddComponent<GUITexture>();
-        return g.AddComponent<Gui>();
-    }
-
     static void Touch(float x, float y)
     {
         TouchAt(x, y);
@@ -47,7 +38,7 @@ public class MenuTests : SceneTest
 
     static Gui Chapter(int n, float x, GameObject parent = null)
     {
-        var c = Tap("Cap" + n, x, 0.5f, parent);
+        var c = Pad("Cap" + n, x, 0.5f, parent);
         (c.Nuevo, c.capitulo, c.nivel, c.textocap, c.imagenCapitulo) = (true, n, "Nivel" + n, Obj("Texto" + n), Obj("Imagen" + n));
         c.imagenCapitulo.AddComponent<Renderer>();
         return c;
@@ -108,7 +99,7 @@ public class MenuTests : SceneTest
         PlayerPrefs.SetInt("zona", 2);
         var anim = Obj("Inicio").AddComponent<Animation>();
         GameObject menu = Obj("Menu"), sure = Obj("Sure", null, false), caps = Obj("Capitulos", null, false);
-        Gui nuevo = Tap("Nuevo", 0.5f, 0.5f, menu), si = Tap("Si", 0.3f, 0.5f, sure), no = Tap("No", 0.7f, 0.5f, sure);
+        Gui nuevo = Pad("Nuevo", 0.5f, 0.5f, menu), si = Pad("Si", 0.3f, 0.5f, sure), no = Pad("No", 0.7f, 0.5f, sure);
         (nuevo.NuevoJuego, nuevo.nivel, nuevo.sure, nuevo.Desactivar1) = (true, "Nivel1", sure, menu);
         (si.Yes, si.sure, si.AnimarMenu, si.MenuCapitulos) = (true, sure, anim.gameObject, caps);
         (no.No, no.sure, no.MenuCapitulos) = (true, sure, menu);
@@ -146,7 +137,7 @@ public class MenuTests : SceneTest
     {
         var anim = Obj("Inicio").AddComponent<Animation>();
         GameObject menu = Obj("Menu"), caps = Obj("Capitulos", null, false);
-        var nuevo = Tap("Nuevo", 0.5f, 0.5f);
+        var nuevo = Pad("Nuevo", 0.5f, 0.5f);
         (nuevo.NuevoJuego, nuevo.nivel, nuevo.tiempoNivel) = (true, "Nivel1", 5);
         (nuevo.AnimarMenu, nuevo.MenuCapitulos, nuevo.Desactivar1) = (anim.gameObject, caps, menu);
         Touch(0.5f, 0.5f);
@@ -182,7 +173,7 @@ public class MenuTests : SceneTest
     public void ContinueIsGreyAndInertWhileResetExists()
     {
         PlayerPrefs.SetInt("Reset", 1);
-        var c = Tap("Continuar", 0.5f, 0.5f);
+        var c = Pad("Continuar", 0.5f, 0.5f);
         (c.Continuar, c.nivel, c.tiempoNivel, c.AnimarMenu, c.Cont) = (true, "Nivel2", 2, Obj("Inicio"), Obj("Texto"));
         c.AnimarMenu.AddComponent<Animation>();
         c.Cont.AddComponent<GUIText>();
@@ -199,12 +190,12 @@ public class MenuTests : SceneTest
     [Fact]
     public void SmallButtonsWriteTheirKeys()
     {
-        Tap("Clasico", 0.1f, 0.1f).clasico = true;
-        Tap("Gyro", 0.3f, 0.1f).gyro = true;
-        Gui icono = Tap("Icono", 0.1f, 0.3f), cerrar = Tap("Cerrar", 0.3f, 0.3f), borrar = Tap("Borrar", 0.7f, 0.3f), r = Tap("R", 0.9f, 0.9f);
+        Pad("Clasico", 0.1f, 0.1f).clasico = true;
+        Pad("Gyro", 0.3f, 0.1f).gyro = true;
+        Gui icono = Pad("Icono", 0.1f, 0.3f), cerrar = Pad("Cerrar", 0.3f, 0.3f), borrar = Pad("Borrar", 0.7f, 0.3f), r = Pad("R", 0.9f, 0.9f);
         (icono.icono, icono.Activar1) = (true, Obj("Pausa", null, false));
         (cerrar.cerrarMenu, cerrar.Desactivar1) = (true, icono.Activar1);
-        Tap("Creditos", 0.5f, 0.3f).creditos = true;
+        Pad("Creditos", 0.5f, 0.3f).creditos = true;
         (borrar.borrarConPref, borrar.destruir) = ("Cap2", Obj("Capitulo 2"));
         (r.tag, r.salir) = ("GUI", true);
         Host.Frame();
@@ -234,8 +225,8 @@ public class MenuTests : SceneTest
         t.AddComponent<GUIText>();
         var i = t.AddComponent<Idioma>();
         (i.textMesh, i.Castellano, i.Castellano2, i.Ingles, i.Ingles2, i.Ingles3) = (true, "Hola", "mundo", "Hello", "big", "world");
-        Tap("Ingles", 0.2f, 0.2f).PonerPref = "Ingles";
-        Tap("Espanol", 0.8f, 0.2f).QuitarPref = "Ingles";
+        Pad("Ingles", 0.2f, 0.2f).PonerPref = "Ingles";
+        Pad("Espanol", 0.8f, 0.2f).QuitarPref = "Ingles";
         Host.Frame();
         Assert.Equal("Hola\nmundo", t.GetComponent<GUIText>().text);
         Touch(0.2f, 0.2f);

@@ -72,11 +72,7 @@ public class PuzzleTests : SceneTest
         var abierta = Obj("Abierta", null, false);
         for (int i = 0; i < 10; i++)
         {
-            var b = Obj(i + "");
-            b.transform.position = new Vector3(0.05f + i * 0.1f, 0.5f, 0);
-            b.transform.localScale = new Vector3(0.08f, 0.1f, 1);
-            b.AddComponent<GUITexture>();
-            var g = b.AddComponent<Gui>();
+            var g = Pad(i + "", 0.05f + i * 0.1f, 0.5f);
             g.CF = true;
             g.cajapref = "4071";
             g.Activar1 = abierta;

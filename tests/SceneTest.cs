@@ -27,6 +27,18 @@ public abstract class SceneTest
 
     protected static bool Shown(string name) => GameObject.Find(name) != null;
 
+    /// <summary>An on-screen button: a GUITexture a tenth of the screen in size, centred at a viewport point.</summary>
+    protected static GameObject GuiButton(string name, float x, float y, GameObject parent = null)
+    {
+        var b = Obj(name, parent?.transform);
+        b.transform.position = new Vector3(x, y, 0);
+        b.transform.localScale = new Vector3(0.1f, 0.1f, 1);
+        b.AddComponent<GUITexture>();
+        return b;
+    }
+
+    protected static Gui Pad(string name, float x, float y, GameObject parent = null) => GuiButton(name, x, y, parent).AddComponent<Gui>();
+
     /// <summary>A touch of the next frame at a viewport point (0..1).</summary>
     protected static void TouchAt(float x, float y, TouchPhase phase = TouchPhase.Began) =>
         Host.SetTouches(new Touch { phase = phase, position = new Vector2(x * Screen.width, y * Screen.height) });

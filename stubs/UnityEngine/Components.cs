@@ -51,7 +51,7 @@ namespace UnityEngine
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit) =>
             Cast(new Ray(origin, direction), out hit, float.PositiveInfinity, null);
 
-        internal static IEnumerable<Collider> Live() => Host.scene.Where(g => g.activeInHierarchy)
+        internal static Collider[] Live() => Host.scene.Where(g => g.activeInHierarchy)
             .SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled).ToArray();
 
         internal static bool Cast(Ray ray, out RaycastHit hit, float maxDistance, Collider only)

@@ -331,7 +331,7 @@ namespace UnityEngine
 
         static void Triggers()
         {
-            var colliders = Physics.Live().ToArray();
+            var colliders = Physics.Live();
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < colliders.Length; i++)
                 for (int j = i + 1; j < colliders.Length; j++)
