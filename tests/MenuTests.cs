@@ -291,5 +291,9 @@ public class MenuTests : SceneTest
         Assert.Equal(0.8f, b.transform.localPosition.x);
         Assert.Equal(20, PlayerPrefs.GetFloat("SensY"));
         Assert.False(PlayerPrefs.HasKey("SensX"));
+        Host.Reset();
+        b = Slider(false);
+        Host.Frame();
+        Assert.Equal(0.8f, b.transform.localPosition.x);
     }
 }

@@ -74,19 +74,21 @@ public class PuzzleTests : SceneTest
         {
             var g = Pad(i + "", 0.05f + i * 0.1f, 0.5f);
             g.CF = true;
-            g.cajapref = "4071";
             g.Activar1 = abierta;
         }
         void Tap(string digits, TouchPhase phase = TouchPhase.Began)
         {
             foreach (var d in digits) { TouchAt(0.05f + (d - '0') * 0.1f, 0.5f, phase); Host.Frame(); }
         }
-        Tap("40");
+        Obj("Codigo").AddComponent<Codigo>();
+        Host.Frame();
+        string code = Codigo.pref, wrong = (code[0] == '9' ? "1" : "9") + code.Substring(1);
+        Tap(wrong.Substring(0, 2));
         Tap("7", TouchPhase.Moved);
-        Tap("70");
+        Tap(wrong.Substring(2));
         Assert.Equal("", Gui.codigo);
         Assert.False(abierta.activeSelf);
-        Tap("4071");
+        Tap(code);
         Assert.True(abierta.activeSelf);
     }
 

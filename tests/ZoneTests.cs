@@ -240,10 +240,13 @@ public class ZoneTests : SceneTest
     [Fact]
     public void UnsavedClockStartsAt2350LessTwoMinutesADeath()
     {
+        PlayerPrefs.SetInt("Muerte", 2);
+        PlayerPrefs.SetInt("Reset", 0);
+        Levels.Register();
+        Host.Load("Nivel1");
         var texto = NewHora().GetComponent<GUIText>();
         Host.Frame();
         Assert.Equal("no time", texto.text);
-        PlayerPrefs.SetInt("Muerte", 2);
         NewClock();
         Host.Run(0.1f);
         Assert.Equal("23 : 46", texto.text);

@@ -80,12 +80,11 @@ public class BarraSensibilidad : MonoBehaviour {
 							transform.localPosition = Vector3.Lerp(transform.localPosition, total, Time.deltaTime * velocidad);
 							if(Xaxis == true){
 								PlayerPrefs.SetFloat("SensX", posicion);
-								// Saves half the position, while Start restores the value as-is.
-								PlayerPrefs.SetFloat("PosXSense", transform.localPosition.x * 0.5f);
+								PlayerPrefs.SetFloat("PosXSense", transform.localPosition.x);
 							}
 							if(Yaxis == true){
 								PlayerPrefs.SetFloat("SensY", posicion);
-								PlayerPrefs.SetFloat("PosYSense", transform.localPosition.x * 0.5f);
+								PlayerPrefs.SetFloat("PosYSense", transform.localPosition.x);
 							}
 							float _27 = posy;
 							Vector3 _28 = transform.position;

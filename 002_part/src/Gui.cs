@@ -147,6 +147,7 @@ public class Gui : MonoBehaviour
 		codigo = PlayerPrefs.GetString("codigo") + gameObject.name;
 		PlayerPrefs.SetString("codigo", codigo);
 		print(codigo + "   " + PlayerPrefs.GetString("codigo"));
+		cajapref = Codigo.pref;
 		// Nested ifs without braces: the else pairs with the inner check, so a code shorter than 4
 		// characters is kept and grows; only a full-length wrong code clears the stored code.
 		if(codigo.Length >= 4) if(PlayerPrefs.GetString("codigo")==cajapref)

@@ -134,6 +134,8 @@ public class Inicio : MonoBehaviour {
 			Debug.Log("tiene reset");
 			//Ponemos el volumen al máximo
 			AudioListener.volume =1;
+			//Guardamos las muertes para el reloj
+			int muerte = PlayerPrefs.GetInt("Muerte");
 			//En caso de tener Reset eliminamos todas las Player Prefs y ponemos los valores predeterminado
 			PlayerPrefs.DeleteAll();
 			//Indicamos al iniciar juego que es nueva partida
@@ -145,6 +147,7 @@ public class Inicio : MonoBehaviour {
 			//Guardamos el valor de la sensibilidad
 			PlayerPrefs.SetFloat("SensX",x);
 			PlayerPrefs.SetFloat("SensY",y);
+			PlayerPrefs.SetInt("Muerte",muerte);
 			//Ponemos el menú del juego principal
 			main.SetActive(true);
 			//Desactivamos el jugador
