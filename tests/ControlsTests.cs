@@ -8,7 +8,7 @@ public class ControlsTests : SceneTest
     {
         var f = Obj(tag);
         f.tag = tag;
-        f.transform.position = new Vector3(0, -5, z);
+        f.transform.position = new Vector3(0, -1, z);
         f.transform.localScale = new Vector3(40, 1, length);
         f.AddComponent<BoxCollider>();
     }
@@ -33,12 +33,17 @@ public class ControlsTests : SceneTest
     {
         Floor("Madera", 0, 4);
         Floor("Metal", 12, 20);
-        var pasos = Player(0, 0.5f, 0);
-        Host.Run(1.2f);
-        Assert.Equal("(0.0, -0.5, 3.6)", pasos.transform.position.ToString());
-        Assert.Equal("madera2 madera metal2 metal", string.Join(" ", pasos.played));
+        var pasos = Player(0, 0, 0);
+        Host.Run(2);
+        Assert.Equal(Vector3.zero, pasos.transform.position);
+        Assert.Equal(Vector3.zero, pasos.GetComponent<CharacterController>().velocity);
+        Assert.Empty(pasos.played);
+        Host.SetTilt(new Vector3(0.6f, 0, 0));
+        Host.Run(5);
+        Assert.Equal("(0.0, 0.0, 18.0)", pasos.transform.position.ToString());
+        Assert.Matches("^madera2 madera( metal2 metal)+$", string.Join(" ", pasos.played));
         Assert.All(pasos.volumes, v => Assert.Equal(0.3f, v));
-        Assert.Equal("3.0 -0.2", $"{PlayerPrefs.GetFloat("posZ"):F1} {PlayerPrefs.GetFloat("posY"):F1}");
+        Assert.Equal("14.8 0.2", $"{PlayerPrefs.GetFloat("posZ"):F1} {PlayerPrefs.GetFloat("posY"):F1}");
     }
 
     [Fact]

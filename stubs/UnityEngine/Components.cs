@@ -28,9 +28,15 @@ namespace UnityEngine
     {
         public Vector3 velocity;
 
+        /// <summary>Moves by motion, but not down through the top of a solid box below the centre.</summary>
         public CollisionFlags Move(Vector3 motion)
         {
-            transform.position += motion;
+            Vector3 from = transform.position;
+            float bottom = from.y - System.Math.Abs(transform.localScale.y) * 0.5f;
+            foreach (var c in Physics.Live())
+                if (c != this && !c.isTrigger && Physics.Top(c, from, out float top) && top <= bottom + 1e-3f)
+                    motion.y = System.Math.Max(motion.y, System.Math.Min(0, top - bottom));
+            transform.position = from + motion;
             velocity = motion / Time.deltaTime;
             return CollisionFlags.None;
         }
@@ -96,6 +102,14 @@ namespace UnityEngine
             for (int axis = 0; axis < 3; axis++)
                 if (System.Math.Abs(Get(d, axis)) >= System.Math.Abs(Get(s, axis))) return false;
             return true;
+        }
+
+        /// <summary>The top of c's box, when p stands within its x and z.</summary>
+        internal static bool Top(Collider c, Vector3 p, out float top)
+        {
+            Vector3 d = p - c.transform.position, half = c.transform.localScale * 0.5f;
+            top = c.transform.position.y + System.Math.Abs(half.y);
+            return System.Math.Abs(d.x) <= System.Math.Abs(half.x) && System.Math.Abs(d.z) <= System.Math.Abs(half.z);
         }
 
         static float Get(Vector3 v, int axis) => axis == 0 ? v.x : axis == 1 ? v.y : v.z;
