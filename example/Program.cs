@@ -1,6 +1,7 @@
 // The start: does the engine's part. It builds the menu (level 0) and level 1 in code, the way the
 // game's scripts join them, loads the menu and runs frames with scripted input: the intro until the
-// menu shows, New game, Yes, chapter 1 into level 1, then it aims at the key and presses "e".
+// menu shows, New game, No, New game, Yes, chapter 1 into level 1, then it aims at the key and
+// presses "e".
 using System;
 using UnityEngine;
 
@@ -24,7 +25,9 @@ public static class Levels
         return b;
     }
 
-    /// <summary>The menu, level 0: the intro, its camera with NuevoJuego, and the New game, Yes and chapter 1 buttons.</summary>
+    /// <summary>The menu, level 0: the intro, its camera with NuevoJuego, and the New game, Continue, Yes, No and chapter 1
+    /// buttons. "Menu" is up from the load, so that the buttons find it when they start; it holds the panel that the
+    /// intro switches on at its end.</summary>
     public static void Menu()
     {
         var camara = Obj("Camara");
@@ -34,7 +37,7 @@ public static class Levels
         camara.AddComponent<Animation>();
         camara.AddComponent<NuevoJuego>();
         Obj("Inicio").AddComponent<Animation>();
-        var menu = Obj("Menu", null, false);
+        var menu = Obj("Menu principal", Obj("Menu").transform, false);
         var empezar = Obj("Intro").AddComponent<Empezar>();
         empezar.luz = Obj("Luz");
         empezar.fondo = Obj("Fondo", null, false);
@@ -45,7 +48,9 @@ public static class Levels
         var reset = Obj("Botones", menu.transform).AddComponent<NohayReset>();
         reset.NuevoJuego = nuevo;
         reset.Continuar = Button("Continuar", menu.transform, -3, b => b.Continuar = true);
-        Button("Si", Obj("Sure").transform, 0, b => b.si = true);
+        var sure = Obj("Sure").transform;
+        Button("Si", sure, 0, b => b.si = true);
+        Button("No", sure, 1, b => b.no = true);
         Button("Capitulo 1", Obj("Capitulos").transform, 2, b => b.C1 = true);
     }
 
@@ -114,9 +119,13 @@ static class Program
         Levels.Register();
         Host.Load("Menu");
         Host.Run(6);
-        Console.WriteLine("> 6 s: background shown " + (GameObject.Find("Fondo") != null) + ", menu shown " + (GameObject.Find("Menu") != null));
+        Console.WriteLine("> 6 s: background shown " + (GameObject.Find("Fondo") != null) + ", menu shown " + (GameObject.Find("Menu principal") != null));
         Host.Run(6.2f);
-        Console.WriteLine("> 12.2 s: sign shown " + (GameObject.Find("Cartel") != null) + ", menu shown " + (GameObject.Find("Menu") != null));
+        Console.WriteLine("> 12.2 s: sign shown " + (GameObject.Find("Cartel") != null) + ", menu shown " + (GameObject.Find("Menu principal") != null));
+        Levels.Click(new Vector3(-2, 0, 5));
+        Console.WriteLine("> New game: Sure shown " + (GameObject.Find("Sure") != null) + ", Menu hidden " + (GameObject.Find("Menu") == null));
+        Levels.Click(new Vector3(1, 0, 5));
+        Console.WriteLine("> No: Sure hidden " + (GameObject.Find("Sure") == null) + ", menu shown " + (GameObject.Find("Menu principal") != null));
         Levels.Click(new Vector3(-2, 0, 5));
         Console.WriteLine("> New game: Sure shown " + (GameObject.Find("Sure") != null) + ", Menu hidden " + (GameObject.Find("Menu") == null));
         Levels.Click(new Vector3(0, 0, 5));

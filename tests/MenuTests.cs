@@ -5,27 +5,14 @@ using Xunit;
 
 public class MenuTests : SceneTest
 {
-    /// <summary>The scene menu: the buttons start while Menu, Sure and Capitulos are up, then the last two hide.</summary>
-    static GameObject SceneMenu()
+    /// <summary>The menu as the example builds it, with chapters 2 and 3 added as a level would, after its intro.</summary>
+    static void SceneMenu()
     {
-        var cam = Obj("Camara");
-        cam.tag = "MainCamera";
-        cam.AddComponent<Camera>();
-        cam.AddComponent<NuevoJuego>();
-        Obj("Inicio").AddComponent<Animation>();
-        GameObject menu = Obj("Menu"), sure = Obj("Sure"), caps = Obj("Capitulos");
-        var reset = Obj("Botones", menu.transform).AddComponent<NohayReset>();
-        reset.NuevoJuego = Levels.Button("Nuevo", menu.transform, -2, b => b.NuevoJuego = true);
-        reset.Continuar = Levels.Button("Continuar", menu.transform, -3, b => b.Continuar = true);
-        Levels.Button("Si", sure.transform, 0, b => b.si = true);
-        Levels.Button("No", sure.transform, 1, b => b.no = true);
-        Levels.Button("C1", caps.transform, 2, b => b.C1 = true);
-        Levels.Button("C2", caps.transform, 3, b => b.C2 = true);
-        Levels.Button("C3", caps.transform, 4, b => b.C3 = true);
-        Host.Frame();
-        sure.SetActive(false);
-        caps.SetActive(false);
-        return caps;
+        Levels.Menu();
+        var caps = GameObject.Find("Capitulos").transform;
+        Levels.Button("C2", caps, 3, b => b.C2 = true);
+        Levels.Button("C3", caps, 4, b => b.C3 = true);
+        Host.Run(12.2f);
     }
 
     static void Click(float x, float y = 0) => Levels.Click(new Vector3(x, y, 5));
@@ -52,7 +39,7 @@ public class MenuTests : SceneTest
         SceneMenu();
         Assert.True(Shown("Continuar"));
         Click(-2, 1.2f);
-        Assert.False(Shown("Sure"));
+        Assert.True(Shown("Menu"));
         Click(-2);
         Assert.True(Shown("Sure"));
         Assert.False(Shown("Menu"));
@@ -74,7 +61,7 @@ public class MenuTests : SceneTest
     {
         PlayerPrefs.SetInt("Cap2", 1);
         PlayerPrefs.SetInt("Cap4", 1);
-        SceneMenu().SetActive(true);
+        SceneMenu();
         Assert.True(Shown("C2"));
         Assert.False(Shown("C3"));
         Click(-3);
@@ -89,7 +76,7 @@ public class MenuTests : SceneTest
     {
         PlayerPrefs.SetInt("Reset", 0);
         SceneMenu();
-        Assert.True(Shown("Nuevo"));
+        Assert.True(Shown("Nuevo juego"));
         Assert.False(Shown("Continuar"));
     }
 

@@ -21,9 +21,9 @@ public class StartTests : SceneTest
         Assert.Single(camara.GetComponent<Animation>().played);
         Assert.True(Shown("Cartel"));
         Host.Run(5);
-        Assert.False(Shown("Menu"));
+        Assert.False(Shown("Menu principal"));
         Host.Run(0.3f);
-        Assert.True(Shown("Menu"));
+        Assert.True(Shown("Menu principal"));
         Assert.True(Shown("Luz"));
     }
 
