@@ -8,8 +8,8 @@ public class ControlsTests : SceneTest
     {
         var f = Obj(tag);
         f.tag = tag;
-        f.transform.position = new Vector3(0, -1, z);
-        f.transform.localScale = new Vector3(40, 1, length);
+        f.transform.position = new Vector3(0, 0, z);
+        f.transform.localScale = new Vector3(40, 0.2f, length);
         f.AddComponent<BoxCollider>();
     }
 
@@ -22,6 +22,7 @@ public class ControlsTests : SceneTest
         var s = p.AddComponent<Pasos>();
         s.player = true;
         s.paso = 0.6f;
+        p.transform.position = new Vector3(0, 0.6f, 0);
         foreach (var f in typeof(Pasos).GetFields())
             if (f.FieldType == typeof(AudioClip)) f.SetValue(s, new AudioClip(f.Name));
         Host.SetTilt(new Vector3(tiltX, tiltY, 0));
@@ -34,16 +35,20 @@ public class ControlsTests : SceneTest
         Floor("Madera", 0, 4);
         Floor("Metal", 12, 20);
         var pasos = Player(0, 0, 0);
+        pasos.transform.position = new Vector3(0, 1.37f, 0);
         Host.Run(2);
-        Assert.Equal(Vector3.zero, pasos.transform.position);
+        pasos.played.Clear();
+        pasos.volumes.Clear();
+        Host.Run(2);
+        Assert.Equal(new Vector3(0, 0.6f, 0), pasos.transform.position);
         Assert.Equal(Vector3.zero, pasos.GetComponent<CharacterController>().velocity);
         Assert.Empty(pasos.played);
         Host.SetTilt(new Vector3(0.6f, 0, 0));
         Host.Run(5);
-        Assert.Equal("(0.0, 0.0, 18.0)", pasos.transform.position.ToString());
-        Assert.Matches("^madera2 madera( metal2 metal)+$", string.Join(" ", pasos.played));
+        Assert.Equal("(0.0, 0.6, 18.0)", pasos.transform.position.ToString());
+        Assert.Matches("^madera madera2( metal metal2)+$", string.Join(" ", pasos.played));
         Assert.All(pasos.volumes, v => Assert.Equal(0.3f, v));
-        Assert.Equal("14.8 0.2", $"{PlayerPrefs.GetFloat("posZ"):F1} {PlayerPrefs.GetFloat("posY"):F1}");
+        Assert.Equal("14.8 0.8", $"{PlayerPrefs.GetFloat("posZ"):F1} {PlayerPrefs.GetFloat("posY"):F1}");
     }
 
     [Fact]

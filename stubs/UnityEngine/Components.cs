@@ -31,13 +31,13 @@ namespace UnityEngine
         /// <summary>Moves by motion, but not down through the top of a solid box below the centre.</summary>
         public CollisionFlags Move(Vector3 motion)
         {
-            Vector3 from = transform.position;
-            float bottom = from.y - System.Math.Abs(transform.localScale.y) * 0.5f;
+            Vector3 from = transform.position, to = from + motion;
+            float half = System.Math.Abs(transform.localScale.y) * 0.5f;
             foreach (var c in Physics.Live())
-                if (c != this && !c.isTrigger && Physics.Top(c, from, out float top) && top <= bottom + 1e-3f)
-                    motion.y = System.Math.Max(motion.y, System.Math.Min(0, top - bottom));
-            transform.position = from + motion;
-            velocity = motion / Time.deltaTime;
+                if (c != this && !c.isTrigger && Physics.Top(c, from, out float top) && top <= from.y - half + 1e-3f)
+                    to.y = System.Math.Max(to.y, top + half);
+            transform.position = to;
+            velocity = (to - from) / Time.deltaTime;
             return CollisionFlags.None;
         }
     }
