@@ -1,5 +1,6 @@
 // Ad service stand-in, not the ad service: nothing is shown. It is always supported and ready,
-// Initialize does nothing, and Show logs the placement and calls resultCallback with Finished.
+// Initialize does nothing, and Show logs the placement and calls resultCallback with Finished, or with
+// the result that a test set (host side).
 using System;
 
 namespace UnityEngine.Advertisements
@@ -18,6 +19,9 @@ namespace UnityEngine.Advertisements
 
     public static class Advertisement
     {
+        /// <summary>Host side: what the next Show reports; Host.Reset puts back Finished.</summary>
+        public static ShowResult result = ShowResult.Finished;
+
         public static bool isSupported => true;
 
         public static void Initialize(string gameId, bool testMode)
@@ -33,7 +37,7 @@ namespace UnityEngine.Advertisements
         public static void Show(string placementId, ShowOptions options)
         {
             Debug.Log("Advertisement.Show " + placementId);
-            options?.resultCallback?.Invoke(ShowResult.Finished);
+            options?.resultCallback?.Invoke(result);
         }
     }
 }

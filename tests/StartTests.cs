@@ -1,5 +1,6 @@
 // J1 Intro, J6 Level start, J20 Ad after death, J26 Timers, J27 Frame counter.
 using UnityEngine;
+using UnityEngine.Advertisements;
 using Xunit;
 
 public class StartTests : SceneTest
@@ -115,16 +116,19 @@ public class StartTests : SceneTest
     public void AdAfterDeathResetsProgressAndLoadsTheMenu()
     {
         Levels.Register();
-        foreach (var ads in new[] { typeof(Ads), typeof(Anuncio) })
+        // A skipped or failed ad also ends in the menu, with no second ad.
+        var cases = new[] { (typeof(Ads), ShowResult.Finished), (typeof(Anuncio), ShowResult.Finished), (typeof(Ads), ShowResult.Skipped), (typeof(Ads), ShowResult.Failed) };
+        foreach (var (ads, result) in cases)
         {
             Host.Load("Nivel1");
             Obj("Anuncio").AddComponent(ads);
             PlayerPrefs.SetInt("zona", 2);
             Host.Run(0.1f);
             Assert.Equal(1, Application.loadedLevel);
+            Advertisement.result = result;
             PlayerPrefs.SetInt("Anuncio", 1);
             Host.Frame();
-            Assert.Contains(Host.Log, l => l.StartsWith("Advertisement.Show"));
+            Assert.Single(Host.Log, l => l.StartsWith("Advertisement.Show"));
             Assert.Equal("Menu", Application.loadedLevelName);
             Assert.Equal(0, PlayerPrefs.GetInt("zona"));
             Assert.True(PlayerPrefs.HasKey("Reset"));

@@ -247,9 +247,20 @@ public class ZoneTests : SceneTest
         var texto = NewHora().GetComponent<GUIText>();
         Host.Frame();
         Assert.Equal("no time", texto.text);
-        NewClock();
+        var reloj = NewClock();
         Host.Run(0.1f);
         Assert.Equal("23 : 46", texto.text);
+        // Deaths that take more minutes than there are go back into the hour before, and the next start reads it.
+        Object.Destroy(reloj.gameObject);
+        PlayerPrefs.SetInt("Muerte", 26);
+        reloj = NewClock();
+        Host.Run(0.1f);
+        Assert.Equal("22 : 54", texto.text);
+        Object.Destroy(reloj.gameObject);
+        PlayerPrefs.SetInt("Muerte", 1);
+        NewClock();
+        Host.Run(0.1f);
+        Assert.Equal("22 : 52", texto.text);
     }
 
     [Fact]

@@ -49,14 +49,12 @@ public class Ads : MonoBehaviour {
 		PlayerPrefs.SetInt("zona",0);
 		PlayerPrefs.SetInt("Reset",0);
 		PlayerPrefs.DeleteKey("Anuncio");
-		ShowAd();
 		Application.LoadLevel("Menu");
     }else if(result == ShowResult.Failed){
         Debug.LogError("Video failed to show");
 		PlayerPrefs.SetInt("zona",0);
 		PlayerPrefs.SetInt("Reset",0);
 		PlayerPrefs.DeleteKey("Anuncio");
-		ShowAd();
 	   Application.LoadLevel("Menu");
     }
 

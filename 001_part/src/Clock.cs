@@ -29,12 +29,15 @@ public class Clock : MonoBehaviour {
 	   }
        if (PlayerPrefs.HasKey("Minutos")){
 		tiempo = PlayerPrefs.GetString("Minutos");
-		// Can go negative, e.g. 5 saved minutes and 3 deaths gives -1; it is not wrapped into the
-		// previous hour.
 		minutes = int.Parse(tiempo) - PlayerPrefs.GetInt("Muerte")*2;
 	   }else{
 		minutes = 50 - PlayerPrefs.GetInt("Muerte")*2;
 	   }
+	// Minutes below zero are taken from the hour before, e.g. 5 saved minutes and 3 deaths gives 59.
+	while (minutes < 0){
+		minutes += 60;
+		hour = (hour + 23) % 24;
+	}
 	pointerSeconds = transform.Find("rotation_axis_pointer_seconds").gameObject;
 	pointerMinutes = transform.Find("rotation_axis_pointer_minutes").gameObject;
 	pointerHours = transform.Find("rotation_axis_pointer_hour").gameObject;

@@ -56,6 +56,7 @@ namespace UnityEngine
             Application.loadedLevel = -1;
             Application.loadedLevelName = "";
             AudioListener.volume = 1;
+            Advertisements.Advertisement.result = Advertisements.ShowResult.Finished;
         }
 
         public static void SetScreen(int width, int height)
