@@ -36,7 +36,9 @@ public class ControlsTests : SceneTest
         Floor("Metal", 12, 20);
         var pasos = Player(0, 0, 0);
         pasos.transform.position = new Vector3(0, 1.37f, 0);
-        Host.Run(2);
+        Host.Run(0.5f);
+        Assert.Equal(0.6f, pasos.transform.position.y);
+        Host.Run(1.5f);
         pasos.played.Clear();
         pasos.volumes.Clear();
         Host.Run(2);
@@ -46,7 +48,7 @@ public class ControlsTests : SceneTest
         Host.SetTilt(new Vector3(0.6f, 0, 0));
         Host.Run(5);
         Assert.Equal("(0.0, 0.6, 18.0)", pasos.transform.position.ToString());
-        Assert.Matches("^madera madera2( metal metal2)+$", string.Join(" ", pasos.played));
+        Assert.Matches("^madera2 madera( metal2 metal)+ metal2$", string.Join(" ", pasos.played));
         Assert.All(pasos.volumes, v => Assert.Equal(0.3f, v));
         Assert.Equal("14.8 0.8", $"{PlayerPrefs.GetFloat("posZ"):F1} {PlayerPrefs.GetFloat("posY"):F1}");
     }
@@ -57,13 +59,20 @@ public class ControlsTests : SceneTest
         Floor("Untagged", 0, 40);
         var pasos = Player(90, 0, 0.2f);
         Host.Run(1.2f);
-        Assert.Equal(-1.44f, pasos.transform.position.z, 0.01f);
+        Assert.Equal(-1.416f, pasos.transform.position.z, 0.001f);
         Assert.Equal("suelo2 suelo", string.Join(" ", pasos.played));
         Assert.All(pasos.volumes, v => Assert.Equal(0.15f, v));
         float y = pasos.transform.position.y;
         Host.Press("Jump");
         Host.Frame(0.02f);
         Assert.Equal(y + 0.152f, pasos.transform.position.y, 0.001f);
+        // Jump held on: the player falls back between jumps, never above 1.6 over the floor.
+        for (int i = 0; i < 60; i++)
+        {
+            Host.Press("Jump");
+            Host.Frame(0.02f);
+            Assert.InRange(pasos.transform.position.y, y, y + 1.6f);
+        }
     }
 
     [Fact]

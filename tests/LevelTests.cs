@@ -63,6 +63,16 @@ public class LevelTests : SceneTest
         Assert.False(Shown("Puntero"));
         Assert.True(Shown("Cruz"));
         Assert.Equal(0, mat.GetColor("_EmissionColor").r);
+        // A near button points too, and so does an object tagged Accion with no Accion of its own.
+        var boton = Obj("Boton");
+        boton.transform.position = new Vector3(0, 0, 2);
+        boton.AddComponent<BoxCollider>();
+        boton.tag = "Boton";
+        Host.Frame();
+        Assert.Equal((true, boton), (Shown("Puntero"), Control.elegido));
+        boton.tag = "Accion";
+        Host.Frame();
+        Assert.Equal((true, boton), (Shown("Puntero"), Control.elegido));
         PlayerPrefs.SetInt("PAUSA", 1);
         Host.Frame();
         Assert.False(Shown("Puntero") || Shown("Cruz"));

@@ -93,9 +93,8 @@ public class Control : MonoBehaviour
 						elegido = hit.transform.gameObject;
 						puntero.SetActive(true); //puntero
 						apuntador.SetActive(false); //cruz
-						// Requires an Accion component on every object tagged "Accion"; without it
-						// the cast yields null and this line throws.
-						if(((Accion)hit.transform.GetComponent(typeof(Accion))).brillar == verdad){
+						// An object tagged "Accion" without an Accion component (CajaFuerte) does not glow.
+						if(hit.transform.GetComponent(typeof(Accion)) is Accion accion && accion.brillar == verdad){
 							hit.transform.gameObject.SendMessage("Mirado");
 						}
 						if (Input.GetKeyDown("q")){
@@ -114,7 +113,8 @@ public class Control : MonoBehaviour
 						puntero.SetActive(false); //puntero
 						apuntador.SetActive(true); //cruz
 					}
-				}else{
+				}else if(hit.transform.gameObject.tag != "Boton" || hit.distance >= distanciaObjeto){
+					// A near "Boton" keeps the pointer that it set above.
 					elegido = null;
 					puntero.SetActive(false); //puntero
 					apuntador.SetActive(true);  //cruz

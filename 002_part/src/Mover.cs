@@ -28,7 +28,10 @@ void FixedUpdate()
 	{
 
 		// The device tilt drives walking: acceleration.y maps to local x and acceleration.x maps
-		// to local z, then the result is turned into world space.
+		// to local z, then the result is turned into world space. In the air moveDirection is
+		// kept, so gravity builds up and a jump starts only from the ground.
+		if (grounded) {
+
 		moveDirection = new Vector3(Input.acceleration.y, 0, Input.acceleration.x);
 
 		moveDirection = transform.TransformDirection(moveDirection);
@@ -39,8 +42,8 @@ void FixedUpdate()
 
 			moveDirection.y = jumpSpeed;
 
-		// moveDirection is rebuilt every step, so gravity never builds up. Each step applies only
-		// gravity*deltaTime of downward speed.
+		}
+
 		moveDirection.y -= gravity * Time.deltaTime;
 
 		
@@ -49,6 +52,8 @@ void FixedUpdate()
 
 		// Move takes a displacement, so the velocity is scaled by the frame time here.
 		CollisionFlags flags = controller.Move(moveDirection * Time.deltaTime);
+
+		grounded = (flags & CollisionFlags.Below) != 0;
 
 	}
 

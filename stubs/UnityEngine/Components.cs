@@ -8,7 +8,8 @@ namespace UnityEngine
 {
     public enum CollisionFlags
     {
-        None = 0
+        None = 0,
+        Below = 4
     }
 
     public class Collider : Component
@@ -28,17 +29,22 @@ namespace UnityEngine
     {
         public Vector3 velocity;
 
-        /// <summary>Moves by motion, but not down through the top of a solid box below the centre.</summary>
+        /// <summary>Moves by motion, but not down through the top of a solid box below the centre; ending on
+        /// such a top reports Below.</summary>
         public CollisionFlags Move(Vector3 motion)
         {
             Vector3 from = transform.position, to = from + motion;
             float half = System.Math.Abs(transform.localScale.y) * 0.5f;
+            var flags = CollisionFlags.None;
             foreach (var c in Physics.Live())
-                if (c != this && !c.isTrigger && Physics.Top(c, from, out float top) && top <= from.y - half + 1e-3f)
-                    to.y = System.Math.Max(to.y, top + half);
+                if (c != this && !c.isTrigger && Physics.Top(c, from, out float top) && top <= from.y - half + 1e-3f && to.y <= top + half)
+                {
+                    to.y = top + half;
+                    flags = CollisionFlags.Below;
+                }
             transform.position = to;
             velocity = (to - from) / Time.deltaTime;
-            return CollisionFlags.None;
+            return flags;
         }
     }
 
