@@ -185,7 +185,7 @@ public class LevelTests : SceneTest
         Assert.Equal("Una llave vieja", menu.Descripccion.GetComponent<GUIText>().text);
         Assert.Equal(1, usar.GetComponent<GUITexture>().color.a);
         TouchAt(.5f, .1f);
-        Host.Frame(0.02f);
+        Host.Frame(0.001f);
         Host.Frame();
         Assert.True(Shown("Abierta"));
         Assert.False(Shown("Llave") || PlayerPrefs.HasKey("LlaveRecogido") || PlayerPrefs.HasKey("PAUSA"));
@@ -367,13 +367,13 @@ public class LevelTests : SceneTest
         Assert.False(rb.useGravity);
         GameObject.Find("Jugador").transform.position = new Vector3(5, 0, 0);
         Assert.Equal(new Vector3(5, 0, 2), caja.transform.position);
-        caja.transform.rotation = Quaternion.Euler(0, 90, 0);
+        caja.transform.rotation = Quaternion.Euler(20, 90, 0);
         TouchAt(.1f, .1f);
         Host.Run(0.05f);
         Assert.False(Shown("Icono coger"));
         Assert.True(rb.useGravity);
         Assert.Null(caja.transform.parent);
-        Assert.Equal(m.rotIni.y, caja.transform.rotation.y);
+        Assert.Equal("(20.0, 30.0, 0.0)", caja.transform.eulerAngles.ToString());
         caja.transform.position = new Vector3(5, -11, 0);
         Host.Frame();
         Assert.Equal(new Vector3(0, 0, 2), caja.transform.position);

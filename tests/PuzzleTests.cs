@@ -138,6 +138,11 @@ public class PuzzleTests : SceneTest
         }
         Assert.False(viejo.activeSelf);
         Assert.True(nuevo.activeSelf);
+        // The scene built again starts with the puzzle unsolved.
+        Host.Reset();
+        Levers(out viejo, out nuevo);
+        Host.Run(0.1f);
+        Assert.True(viejo.activeSelf && !nuevo.activeSelf);
     }
 
     [Fact]

@@ -280,6 +280,11 @@ public class Accion : MonoBehaviour
 			PlayerPrefs.SetInt(this.gameObject.name + "Activo", 1);
 			if (Target == null)
 				Target = this.transform.gameObject;
+			if (ColiderUsar == true)
+			{
+				this.gameObject.tag = "Untagged";
+				this.gameObject.GetComponent<Collider>().enabled = false;
+			}
 			posIni = Target.transform.localPosition;
 			rotIni = Target.transform.localRotation;
 			startTime = Time.time;

@@ -69,8 +69,7 @@ public class BarraSensibilidad : MonoBehaviour {
 				if (Input.GetTouch(i).phase ==  (TouchPhase.Began) && GetComponent<GUITexture>().HitTest(Input.GetTouch(i).position)) this.Mover = true;
 				if(Input.GetTouch(i).phase == (TouchPhase.Moved) && Mover == true){
 				
-				// Always reads touch 0's delta, whichever touch started the drag.
-				movimiento = Input.GetTouch(0).deltaPosition.x;
+				movimiento = Input.GetTouch(i).deltaPosition.x;
 				total = new Vector3(movimiento, posy, 10);
 					if(!(transform.localPosition.x < minimo)){
 						if(!(transform.localPosition.x > maximo)){

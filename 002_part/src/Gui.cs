@@ -340,7 +340,7 @@ public class Gui : MonoBehaviour
 			GetComponent<GUITexture>().color = normal;
 		}
 		if(borrarConPref!="")
-		if(!PlayerPrefs.HasKey(borrarConPref)) Destroy(destruir.gameObject);
+		if(!PlayerPrefs.HasKey(borrarConPref) && destruir != null) Destroy(destruir.gameObject);
 		if(gameObject.tag=="GUI"&&Input.GetKeyDown("r")) StartCoroutine(Lanzar());
 		if (Input.touchCount > 0)
 		{

@@ -136,6 +136,9 @@ public class Inicio : MonoBehaviour {
 			AudioListener.volume =1;
 			//Guardamos las muertes para el reloj
 			int muerte = PlayerPrefs.GetInt("Muerte");
+			//Guardamos la posición de las barras de sensibilidad
+			float posXSense = PlayerPrefs.GetFloat("PosXSense");
+			float posYSense = PlayerPrefs.GetFloat("PosYSense");
 			//En caso de tener Reset eliminamos todas las Player Prefs y ponemos los valores predeterminado
 			PlayerPrefs.DeleteAll();
 			//Indicamos al iniciar juego que es nueva partida
@@ -148,6 +151,8 @@ public class Inicio : MonoBehaviour {
 			PlayerPrefs.SetFloat("SensX",x);
 			PlayerPrefs.SetFloat("SensY",y);
 			PlayerPrefs.SetInt("Muerte",muerte);
+			PlayerPrefs.SetFloat("PosXSense",posXSense);
+			PlayerPrefs.SetFloat("PosYSense",posYSense);
 			//Ponemos el menú del juego principal
 			main.SetActive(true);
 			//Desactivamos el jugador

@@ -65,7 +65,7 @@ void Lanzar ()
 
 
 
-void FixedUpdate () 
+void Update () 
 
 {
 
@@ -170,7 +170,7 @@ void FixedUpdate ()
 
 			
 
-		// Touches are handled only while the menu is closed. Only the Began phase counts, so a
+		// Touches are read once a frame, and only while the menu is closed. Only the Began phase counts, so a
 		// held finger fires once.
 		if (Menu == false) {
 

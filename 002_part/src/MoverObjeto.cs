@@ -100,17 +100,16 @@ public class MoverObjeto : MonoBehaviour {
 
 			transform.parent = null;
 
-			// These lock single quaternion components, not Euler angles, to their starting values,
-			// so the resulting rotation is not normalized.
+			// These hold the chosen Euler angles at their starting values.
 			if (x == si) {
 
-				float valZ = rotIni.x;
+				float valZ = rotIni.eulerAngles.x;
 
-				Quaternion temp = transform.rotation;
+				Vector3 temp = transform.eulerAngles;
 
 				float temp3 = temp.x = valZ;
 
-				transform.rotation = temp;
+				transform.eulerAngles = temp;
 
 				}
 
@@ -118,13 +117,13 @@ public class MoverObjeto : MonoBehaviour {
 
 			if (y == si) {
 
-			float valZ = rotIni.y;
+			float valZ = rotIni.eulerAngles.y;
 
-			Quaternion temp = transform.rotation;
+			Vector3 temp = transform.eulerAngles;
 
 			float temp3 = temp.y = valZ;
 
-			transform.rotation = temp;
+			transform.eulerAngles = temp;
 
 			}
 
@@ -132,13 +131,13 @@ public class MoverObjeto : MonoBehaviour {
 
 			if (z == si) {
 
-			float valZ = rotIni.z;
+			float valZ = rotIni.eulerAngles.z;
 
-			Quaternion temp = transform.rotation;
+			Vector3 temp = transform.eulerAngles;
 
 			float temp3 = temp.z = valZ;
 
-			transform.rotation = temp;
+			transform.eulerAngles = temp;
 
 			}
 

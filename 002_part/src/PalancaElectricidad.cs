@@ -13,7 +13,7 @@ public class PalancaElectricidad : MonoBehaviour
 
 	/// <summary>
 	/// numero is shared by all levers and holds the highest lever position pulled so far. Every
-	/// Start resets it to 0.
+	/// Start resets it to 0, and the lever flags to false.
 	/// </summary>
 	public static int 	numero;
 
@@ -64,6 +64,8 @@ public class PalancaElectricidad : MonoBehaviour
 		activo = false;
 
 		numero = 0;
+
+		palanca1 = palanca2 = palanca3 = palanca4 = palanca5 = false;
 
 		PlayerPrefs.SetInt("Palanca",0);
 
