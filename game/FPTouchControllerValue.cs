@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 public class FPTouchControllerValue : MonoBehaviour {
 	public static Vector2 Joystick;

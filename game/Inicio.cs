@@ -218,7 +218,7 @@ public class Inicio : MonoBehaviour {
 
 		// The key is the item name with "Recogido" appended, e.g. "Botella AguaRecogido". Every
 		// block below follows the same pattern with its own name.
-		if(PlayerPrefs.HasKey(Boo.Lang.Runtime.RuntimeServices.op_Addition("Botella Agua", "Recogido")))//Comprobamos si tiene "Botella Agua" y lo activa
+		if(PlayerPrefs.HasKey("Botella Agua" + "Recogido"))//Comprobamos si tiene "Botella Agua" y lo activa
 		{
 		
 			// X = 1000 moves the new instance away from the playable area, so only its inventory
@@ -241,7 +241,7 @@ public class Inicio : MonoBehaviour {
 		
 		}
 		
-		if(PlayerPrefs.HasKey(Boo.Lang.Runtime.RuntimeServices.op_Addition("Cable", "Recogido")))//Comprobamos si tiene "Cable" y lo activa
+		if(PlayerPrefs.HasKey("Cable" + "Recogido"))//Comprobamos si tiene "Cable" y lo activa
 		{
 		
 			int i = 1000;
@@ -255,7 +255,7 @@ public class Inicio : MonoBehaviour {
 			yield return new WaitForSeconds(0.1f);
 		
 		}
-		if(PlayerPrefs.HasKey(Boo.Lang.Runtime.RuntimeServices.op_Addition("Gancho", "Recogido")))//Comprobamos si tiene "Gancho" y lo activa
+		if(PlayerPrefs.HasKey("Gancho" + "Recogido"))//Comprobamos si tiene "Gancho" y lo activa
 		{
 		
 			int i = 1000;
@@ -270,7 +270,7 @@ public class Inicio : MonoBehaviour {
 		
 		}
 		
-		if(PlayerPrefs.HasKey(Boo.Lang.Runtime.RuntimeServices.op_Addition("Interruptor", "Recogido")))//Comprobamos si tiene "Interruptor" y lo activa
+		if(PlayerPrefs.HasKey("Interruptor" + "Recogido"))//Comprobamos si tiene "Interruptor" y lo activa
 		{
 		
 			int i = 1000;
@@ -284,7 +284,7 @@ public class Inicio : MonoBehaviour {
 			yield return new WaitForSeconds(0.1f);
 		
 		}
-		if(PlayerPrefs.HasKey(Boo.Lang.Runtime.RuntimeServices.op_Addition("Libro", "Recogido")))//Comprobamos si tiene "Libro" y lo activa
+		if(PlayerPrefs.HasKey("Libro" + "Recogido"))//Comprobamos si tiene "Libro" y lo activa
 		{
 		
 			int i = 1000;
@@ -298,7 +298,7 @@ public class Inicio : MonoBehaviour {
 			yield return new WaitForSeconds(0.1f);
 		
 		}
-		if(PlayerPrefs.HasKey(Boo.Lang.Runtime.RuntimeServices.op_Addition("Linterna", "Recogido")))//Comprobamos si tiene "Linterna" y lo activa
+		if(PlayerPrefs.HasKey("Linterna" + "Recogido"))//Comprobamos si tiene "Linterna" y lo activa
 		{
 		
 			int i = 1000;
@@ -312,7 +312,7 @@ public class Inicio : MonoBehaviour {
 			yield return new WaitForSeconds(0.1f);
 		
 		}
-		if(PlayerPrefs.HasKey(Boo.Lang.Runtime.RuntimeServices.op_Addition("Llave Ascensor", "Recogido")))//Comprobamos si tiene "Llave Ascensor" y lo activa
+		if(PlayerPrefs.HasKey("Llave Ascensor" + "Recogido"))//Comprobamos si tiene "Llave Ascensor" y lo activa
 		{
 		
 			int i = 1000;
@@ -326,7 +326,7 @@ public class Inicio : MonoBehaviour {
 			yield return new WaitForSeconds(0.1f);
 		
 		}
-		if(PlayerPrefs.HasKey(Boo.Lang.Runtime.RuntimeServices.op_Addition("Llave", "Recogido")))//Comprobamos si tiene "Llave" y lo activa
+		if(PlayerPrefs.HasKey("Llave" + "Recogido"))//Comprobamos si tiene "Llave" y lo activa
 		{
 		
 			int i = 1000;
@@ -340,7 +340,7 @@ public class Inicio : MonoBehaviour {
 			yield return new WaitForSeconds(0.1f);
 		
 		}
-		if(PlayerPrefs.HasKey(Boo.Lang.Runtime.RuntimeServices.op_Addition("Llave Secreta", "Recogido")))//Comprobamos si tiene "Llave Secreta" y lo activa
+		if(PlayerPrefs.HasKey("Llave Secreta" + "Recogido"))//Comprobamos si tiene "Llave Secreta" y lo activa
 		{
 		
 			int i = 1000;
@@ -355,7 +355,7 @@ public class Inicio : MonoBehaviour {
 		
 		}
 		
-		if(PlayerPrefs.HasKey(Boo.Lang.Runtime.RuntimeServices.op_Addition("Llave Inglesa", "Recogido")))//Comprobamos si tiene "Llave Inglesa" y lo activa
+		if(PlayerPrefs.HasKey("Llave Inglesa" + "Recogido"))//Comprobamos si tiene "Llave Inglesa" y lo activa
 		{
 		
 			int i = 1000;
@@ -369,7 +369,7 @@ public class Inicio : MonoBehaviour {
 			yield return new WaitForSeconds(0.1f);
 		
 		}
-		if(PlayerPrefs.HasKey(Boo.Lang.Runtime.RuntimeServices.op_Addition("Llave Reja", "Recogido")))//Comprobamos si tiene "Llave Reja" y lo activa
+		if(PlayerPrefs.HasKey("Llave Reja" + "Recogido"))//Comprobamos si tiene "Llave Reja" y lo activa
 		{
 		
 			int i = 1000;
@@ -384,7 +384,7 @@ public class Inicio : MonoBehaviour {
 		
 		}
 		
-		if(PlayerPrefs.HasKey(Boo.Lang.Runtime.RuntimeServices.op_Addition("Martillo", "Recogido")))//Comprobamos si tiene "Martillo" y lo activa
+		if(PlayerPrefs.HasKey("Martillo" + "Recogido"))//Comprobamos si tiene "Martillo" y lo activa
 		{
 		
 			int i = 1000;
@@ -399,7 +399,7 @@ public class Inicio : MonoBehaviour {
 		
 		}
 		
-		if(PlayerPrefs.HasKey(Boo.Lang.Runtime.RuntimeServices.op_Addition("Medio Sandwich", "Recogido")))//Comprobamos si tiene "Medio Sandwich" y lo activa
+		if(PlayerPrefs.HasKey("Medio Sandwich" + "Recogido"))//Comprobamos si tiene "Medio Sandwich" y lo activa
 		{
 		
 			int i = 1000;
@@ -413,7 +413,7 @@ public class Inicio : MonoBehaviour {
 			yield return new WaitForSeconds(0.1f);
 		
 		}
-		if(PlayerPrefs.HasKey(Boo.Lang.Runtime.RuntimeServices.op_Addition("Palanca", "Recogido")))//Comprobamos si tiene "Palanca" y lo activa
+		if(PlayerPrefs.HasKey("Palanca" + "Recogido"))//Comprobamos si tiene "Palanca" y lo activa
 		{
 		
 			int i = 1000;
@@ -428,7 +428,7 @@ public class Inicio : MonoBehaviour {
 		
 		}
 		
-		if(PlayerPrefs.HasKey(Boo.Lang.Runtime.RuntimeServices.op_Addition("Rubi", "Recogido")))//Comprobamos si tiene "Rubi" y lo activa
+		if(PlayerPrefs.HasKey("Rubi" + "Recogido"))//Comprobamos si tiene "Rubi" y lo activa
 		{
 		
 			int i = 1000;
@@ -443,7 +443,7 @@ public class Inicio : MonoBehaviour {
 		
 		}
 		
-		if(PlayerPrefs.HasKey(Boo.Lang.Runtime.RuntimeServices.op_Addition("Tile", "Recogido")))//Comprobamos si tiene "Tile" y lo activa
+		if(PlayerPrefs.HasKey("Tile" + "Recogido"))//Comprobamos si tiene "Tile" y lo activa
 		{
 		
 			int i = 1000;
@@ -458,7 +458,7 @@ public class Inicio : MonoBehaviour {
 		
 		}
 		
-		if(PlayerPrefs.HasKey(Boo.Lang.Runtime.RuntimeServices.op_Addition("Trozo Cuadro", "Recogido")))//Comprobamos si tiene "Trozo Cuadro" y lo activa
+		if(PlayerPrefs.HasKey("Trozo Cuadro" + "Recogido"))//Comprobamos si tiene "Trozo Cuadro" y lo activa
 		{
 		
 			int i = 1000;
@@ -472,7 +472,7 @@ public class Inicio : MonoBehaviour {
 			yield return new WaitForSeconds(0.1f);
 		
 		}
-		if(PlayerPrefs.HasKey(Boo.Lang.Runtime.RuntimeServices.op_Addition("Destornillador", "Recogido")))//Comprobamos si tiene "Destornillador" y lo activa
+		if(PlayerPrefs.HasKey("Destornillador" + "Recogido"))//Comprobamos si tiene "Destornillador" y lo activa
 		{
 		
 			int i = 1000;
