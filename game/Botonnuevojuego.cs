@@ -18,7 +18,6 @@ public class Botonnuevojuego : MonoBehaviour {
 	public int nivel;
 	
 	public virtual void Start(){
-		bool _29 = true, _30 = true, _31 = true, _32 = true;
 		// Cap1 is written here, so the Cap1 check below never removes the chapter 1 button.
 		PlayerPrefs.SetInt("Cap1", 1);
 		Menu = GameObject.Find("Menu");
@@ -26,27 +25,26 @@ public class Botonnuevojuego : MonoBehaviour {
 		Inicio = GameObject.Find("Inicio");
 		Capitulos = GameObject.Find("Capitulos");
 		// Chapter buttons delete themselves when that chapter's key has never been saved.
-		if(C1 == _29)
+		if(C1 == true)
 			if (!PlayerPrefs.HasKey ("Cap1"))
 				Destroy(this.gameObject);
-		if(C2 == _30)
+		if(C2 == true)
 			if (!PlayerPrefs.HasKey ("Cap2"))
 				Destroy(this.gameObject);
-		if(C3 == _31)
+		if(C3 == true)
 			if (!PlayerPrefs.HasKey ("Cap3"))
 				Destroy(this.gameObject);
-		if(C4 == _32)
+		if(C4 == true)
 			if (!PlayerPrefs.HasKey ("Cap4"))
 				Destroy(this.gameObject);
 	}
 
 	public virtual IEnumerator Boton(){
-		bool _33 = true;
-		if(NuevoJuego == _33){
+		if(NuevoJuego == true){
 			Sure.SetActive(true);
 			Menu.SetActive(false);
 		}
-		if(Continuar == _33){
+		if(Continuar == true){
 			Inicio.GetComponent<Animation>().Play("InicioEmpezar");
 			// Continue picks the highest chapter reached only through an unbroken chain of keys; a
 			// missing Cap2 stops at 1 even if Cap3 exists.
@@ -66,15 +64,15 @@ public class Botonnuevojuego : MonoBehaviour {
 			yield return new WaitForSeconds(5);
 			Application.LoadLevel(nivel);
 		}
-		if(C1 == _33)
+		if(C1 == true)
 			Application.LoadLevel(1);
-		if(C2 == _33)
+		if(C2 == true)
 			Application.LoadLevel(2);
-		if(C3 == _33)
+		if(C3 == true)
 			Application.LoadLevel(3);
-		if(C4 == _33)
+		if(C4 == true)
 			Application.LoadLevel(4);
-		if(si == _33){
+		if(si == true){
 			// Confirming a new game writes Reset, which NohayReset reads to hide Continue.
 			PlayerPrefs.SetInt("zona", 0);
 			PlayerPrefs.SetInt("Reset", 0);
@@ -82,7 +80,7 @@ public class Botonnuevojuego : MonoBehaviour {
 			Inicio.GetComponent<Animation>().Play("InicioEmpezar");
 			Capitulos.SetActive(true);
 		}
-		if(no == _33){
+		if(no == true){
 			Sure.SetActive(false);
 			Menu.SetActive(true);
 		}

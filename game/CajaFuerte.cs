@@ -47,12 +47,11 @@ public class CajaFuerte : MonoBehaviour {
 	}
 	
 	public virtual void Lanzar(){
-		bool _34 = true;
 		// An empty PrefNecesario means no item is required; otherwise Lanzar only shows text and
 		// plays sonidosinPref.
 		if (PrefNecesario == string.Empty){
 			activo = false;
-			if(Recoger == _34){
+			if(Recoger == true){
 				Inventario.objeto = Objeto;
 				Inventario.recoger = true;
 			}
@@ -68,11 +67,11 @@ public class CajaFuerte : MonoBehaviour {
 				Desactivar2.SetActive(false);
 			if(Desactivar3 != null)
 				Desactivar3.SetActive(false);
-			if(sonar == _34){
+			if(sonar == true){
 				son = GameObject.Find("SONIDO");
 				son.GetComponent<AudioSource>().PlayOneShot(sonido);
 			}
-			if(texto == _34){
+			if(texto == true){
 				Texto.counter = 0;
 				// The language is English when the "Ingles" key exists at all, whatever its value.
 				if(PlayerPrefs.HasKey("Ingles")){
@@ -101,11 +100,11 @@ public class CajaFuerte : MonoBehaviour {
 					}
 				}
 			}
-			if(mover == _34 || rotar == _34){
+			if(mover == true || rotar == true){
 				// With no Target, the object itself is moved or rotated.
 				if(Target == null)
 					Target = transform.gameObject;
-				if(Colider == _34)
+				if(Colider == true)
 					gameObject.GetComponent<Collider>().enabled = false;
 				// The start pose is captured at trigger time so the lerp runs from the current
 				// pose.
@@ -116,11 +115,11 @@ public class CajaFuerte : MonoBehaviour {
 			}
 			// Destroying the object here ends any move just started, since FixedUpdate no longer
 			// runs.
-			if(Destruir == _34)
+			if(Destruir == true)
 				Destroy(gameObject);
 		}
 		else{
-			if(texto == _34){
+			if(texto == true){
 				Texto.counter = 0;
 				if(PlayerPrefs.HasKey("Ingles")){
 					if(textIngles1 != string.Empty){
@@ -146,7 +145,7 @@ public class CajaFuerte : MonoBehaviour {
 					}
 				}
 			}
-			if(sonar == _34){
+			if(sonar == true){
 				son = GameObject.Find("SONIDO");
 				son.GetComponent<AudioSource>().PlayOneShot(sonidosinPref);
 			}
@@ -154,18 +153,17 @@ public class CajaFuerte : MonoBehaviour {
 	}
 	
 	public virtual void Usar(){
-		bool _35 = true;
 		// Success only when the selected item name matches PrefNecesario exactly, which includes
 		// both being empty.
 		if(PlayerPrefs.GetString("USAR") == PrefNecesario){
-			if(DestruirObjeto == _35){
+			if(DestruirObjeto == true){
 				// DestruirObjeto removes the used item by finding a scene object with the same
 				// name.
 				obj = GameObject.Find(PrefNecesario);
 				Destroy(obj.gameObject);
 			}
 			activo = false;
-			if(Recoger == _35){
+			if(Recoger == true){
 				Inventario.objeto = Objeto;
 				Inventario.recoger = true;
 			}
@@ -187,28 +185,28 @@ public class CajaFuerte : MonoBehaviour {
 			if(Desactivar3 != null){
 				print(Desactivar3.name);
 				Desactivar3.SetActive(false);}
-			if(texto == _35){
+			if(texto == true){
 				Texto.counter = 0;
 				if(PlayerPrefs.HasKey("Ingles"))
 					Texto.text = string.Empty + textoUsarIngles;
 				else
 					Texto.text = string.Empty + textoUsarEspanol;
 			}
-			if(sonar == _35){
+			if(sonar == true){
 				son = GameObject.Find("SONIDO");
 				son.GetComponent<AudioSource>().PlayOneShot(sonido);
 			}
-			if(mover == _35 || rotar == _35){
+			if(mover == true || rotar == true){
 				if(Target == null)
 					Target = transform.gameObject;
-				if(Colider == _35)
+				if(Colider == true)
 					gameObject.GetComponent<Collider>().enabled = false;
 				posIni = Target.transform.localPosition;
 				rotIni = Target.transform.localRotation;
 				startTime = Time.time;
 				activo = true;
 			}
-			if(Destruir == _35)
+			if(Destruir == true)
 				Destroy(gameObject);
 		}
 		else {
@@ -224,19 +222,18 @@ public class CajaFuerte : MonoBehaviour {
 	}
 	
 	public virtual void FixedUpdate(){
-		bool _36 = true;
 		// Once counter passes duracion, scritp removes only this component and untags the object
 		// so it stops counting as interactable.
-		if(counter > duracion && scritp == _36){
+		if(counter > duracion && scritp == true){
 			gameObject.tag = "Untagged";
 			Destroy(this);
 		}
-		if(activo == _36){
+		if(activo == true){
 			counter += Time.deltaTime;
 			// t = elapsed/duracion; past 1 Lerp and Slerp clamp, so the pose holds at the end.
-			if(mover == _36)
+			if(mover == true)
 				Target.transform.localPosition = Vector3.Lerp(posIni, posicion, (Time.time - startTime) / duracion);
-			if(rotar == _36){
+			if(rotar == true){
 				Quaternion endRot= Quaternion.Euler (rotacion);
 				Target.transform.localRotation = Quaternion.Slerp(rotIni, endRot, (Time.time - startTime) / duracion);
 			}

@@ -52,7 +52,6 @@ public class Control : MonoBehaviour
 	}
 
 	public virtual void  Update (){
-		bool verdad = true;
 		// While "PAUSA" exists both cursors are hidden and no raycast or input is handled.
 		if (PlayerPrefs.HasKey("PAUSA")){
 			puntero.SetActive(false);
@@ -93,7 +92,7 @@ public class Control : MonoBehaviour
 						puntero.SetActive(true); //puntero
 						apuntador.SetActive(false); //cruz
 						// An object tagged "Accion" without an Accion component (CajaFuerte) does not glow.
-						if(hit.transform.GetComponent(typeof(Accion)) is Accion accion && accion.brillar == verdad){
+						if(hit.transform.GetComponent(typeof(Accion)) is Accion accion && accion.brillar == true){
 							hit.transform.gameObject.SendMessage("Mirado");
 						}
 						if (Input.GetKeyDown("q")){

@@ -22,8 +22,7 @@ public class Damage : MonoBehaviour {
 	/// starting again next step.
 	/// </summary>
 	public virtual void FixedUpdate () {
-		bool verdad = true;
-		if(activo == verdad)
+		if(activo == true)
 			{
 			counter += Time.deltaTime;
 			}

@@ -26,10 +26,9 @@ public class DelimitadorZona : MonoBehaviour {
 	/// colliders tagged "Player".
 	/// </summary>
 	public virtual void OnTriggerEnter ( Collider  col  ){
-				bool verdad = true;
 				if  (col.tag == "Player")
 				{
-					if (texto == verdad){
+					if (texto == true){
 						Texto.counter = 0;
 						// The "Ingles" key alone selects English; each later non-empty line
 						// rebuilds the text, so line 2 set without line 1 still starts with an
@@ -64,7 +63,7 @@ public class DelimitadorZona : MonoBehaviour {
 					
 					// Disabling the collider rather than the object makes the zone fire once while
 					// leaving its targets active.
-					if (destruir == verdad){
+					if (destruir == true){
 						GetComponent<Collider>().enabled = false;
 					}
 				}

@@ -57,8 +57,6 @@ public class Inventario : MonoBehaviour {
 
 	void Update () {
 
-		bool si = true;
-
 		// Slots sit in two rows of four in local space: y .700 for slots 1-4 and .356 for slots
 		// 5-8, with x steps of about .173.
 		if (hueco1 != null) {
@@ -246,7 +244,7 @@ public class Inventario : MonoBehaviour {
 
 		}
 
-		if (recoger == si ) {
+		if (recoger == true ) {
 
 			// The clone becomes a child of the inventory, so the per-frame localPosition above is
 			// relative to this object.

@@ -31,11 +31,9 @@ void Lanzar ()
 
 {
 
-	bool si=true;
-
 	// Acts only when a Control.elegido object exists; it receives the "Usar" message and the pause
 	// key is cleared.
-	if (Usar == si && Control.elegido != null) {
+	if (Usar == true && Control.elegido != null) {
 
 			Control.elegido.SendMessage("Usar");
 
@@ -69,11 +67,9 @@ void Update ()
 
 {
 
-	bool si=true;
-
 		// The button is fully opaque when something is selected and dims to 0.2 alpha when nothing
 		// is.
-		if (Usar == si ) {
+		if (Usar == true ) {
 
 				if(Control.elegido != null){
 
@@ -148,7 +144,7 @@ void Update ()
 
 		// While the menu is open, a non-empty "USAR" pref shows the TEXTOUSAR description and the
 		// use button; an empty one hides both.
-		if (PlayerPrefs.GetString ("USAR") != "" && Menu == si) {
+		if (PlayerPrefs.GetString ("USAR") != "" && Menu == true) {
 
 						Descripccion.GetComponent<GUIText> ().text = "" + PlayerPrefs.GetString ("TEXTOUSAR");
 
@@ -158,7 +154,7 @@ void Update ()
 
 				}	
 
-		if (PlayerPrefs.GetString ("USAR") == "" && Menu == si) {
+		if (PlayerPrefs.GetString ("USAR") == "" && Menu == true) {
 
 			Descripccion.GetComponent<GUIText> ().text = "" + "";
 

@@ -80,8 +80,6 @@ public class MoverObjeto : MonoBehaviour {
 
 	void Update () {
 
-		bool si = true;
-
 				if (transform.position.y <= -10) {
 
 			transform.position 		=posIni;
@@ -92,7 +90,7 @@ public class MoverObjeto : MonoBehaviour {
 
 		// The parent is set every frame: while held the object follows target, otherwise it is
 		// detached.
-		if (cogido == si)
+		if (cogido == true)
 
 			transform.parent = target.transform;
 
@@ -101,7 +99,7 @@ public class MoverObjeto : MonoBehaviour {
 			transform.parent = null;
 
 			// These hold the chosen Euler angles at their starting values.
-			if (x == si) {
+			if (x == true) {
 
 				float valZ = rotIni.eulerAngles.x;
 
@@ -115,7 +113,7 @@ public class MoverObjeto : MonoBehaviour {
 
 							
 
-			if (y == si) {
+			if (y == true) {
 
 			float valZ = rotIni.eulerAngles.y;
 
@@ -129,7 +127,7 @@ public class MoverObjeto : MonoBehaviour {
 
 				
 
-			if (z == si) {
+			if (z == true) {
 
 			float valZ = rotIni.eulerAngles.z;
 

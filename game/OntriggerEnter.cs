@@ -156,8 +156,6 @@ public class OntriggerEnter : MonoBehaviour
 
 	{
 
-		bool si = true;
-
 		// Only colliders tagged "Player" fire any of the actions below.
 		if (col.tag == "Player") {
 
@@ -172,7 +170,7 @@ public class OntriggerEnter : MonoBehaviour
 
 			
 
-			if (texto == si) {
+			if (texto == true) {
 
 						Texto.counter = 0;
 
@@ -341,7 +339,7 @@ public class OntriggerEnter : MonoBehaviour
 				
 
 			// Enables target's collider, or this object's own collider when no target is set.
-			if (activarColider == si) {
+			if (activarColider == true) {
 
 				if (target != null) {
 
@@ -359,7 +357,7 @@ public class OntriggerEnter : MonoBehaviour
 
 							
 
-			if (destruir == si) { 
+			if (destruir == true) { 
 
 				GetComponent<Collider>().enabled = false;
 
@@ -370,7 +368,7 @@ public class OntriggerEnter : MonoBehaviour
 
 
 			// colider is on by default, which makes the trigger fire only once.
-			if (colider == si) { 
+			if (colider == true) { 
 
 				GetComponent<Collider>().enabled = false;
 
@@ -382,7 +380,7 @@ public class OntriggerEnter : MonoBehaviour
 
 			// Rotating and moving both require an object named "SONIDO" in the scene; without it
 			// neither starts.
-			if (rotar == si && ObjSonar != null) {
+			if (rotar == true && ObjSonar != null) {
 
 				
 
@@ -402,7 +400,7 @@ public class OntriggerEnter : MonoBehaviour
 
 				}
 
-			if (mover == si && ObjSonar != null) {
+			if (mover == true && ObjSonar != null) {
 
 
 
@@ -467,7 +465,7 @@ public class OntriggerEnter : MonoBehaviour
 
 						
 
-			if (teletransporte == si) {
+			if (teletransporte == true) {
 
 							// A zero value leaves that axis unchanged, so teleporting to a
 							// coordinate of exactly 0 is impossible.
@@ -493,21 +491,19 @@ public class OntriggerEnter : MonoBehaviour
 
 	void Update () {
 
-		bool si=true;
-
 		// counter only grows while a move or rotation runs. Destroying after duration lets the
 		// movement finish first.
 		if (counter > duration) {
 
 					
 
-					if (destruir == si)
+					if (destruir == true)
 
 						Destroy (gameObject);
 
 					
 
-					if (scritp == si) 
+					if (scritp == true) 
 
 						Destroy (this);			
 

@@ -131,12 +131,10 @@ public class PalancaElectricidad : MonoBehaviour
 
 	{
 
-		bool si=true;
-
 
 
 		// The button is swapped only after all five lever flags are true.
-		if (palanca1 == si &&  palanca2 == si && palanca3 == si && palanca4 == si && palanca5 == si) {
+		if (palanca1 == true &&  palanca2 == true && palanca3 == true && palanca4 == true && palanca5 == true) {
 
 				botonViejo.SetActive(false);
 
@@ -159,7 +157,7 @@ public class PalancaElectricidad : MonoBehaviour
 
 			}
 
-		if (activo== si) {
+		if (activo== true) {
 
 			Material[] materials = luz.GetComponent<Renderer>().materials;
 
@@ -171,7 +169,7 @@ public class PalancaElectricidad : MonoBehaviour
 
 		// While "Palanca" is non-zero, an active lever sets its flag from the shared num and
 		// animates to the on rotation.
-		if (PlayerPrefs.GetInt("Palanca") != 0 && activo == si) {
+		if (PlayerPrefs.GetInt("Palanca") != 0 && activo == true) {
 
 			GetComponent<Collider>().enabled = false;
 

@@ -7,9 +7,8 @@ public class cogerInt : MonoBehaviour {
 	public bool SensY;
 
 	public virtual void Update(){
-		bool _37 = true;
 		// Shown rounded to whole numbers; if both flags are set, SensY wins.
-		if(SensX == _37) GetComponent<GUIText>().text = string.Empty + PlayerPrefs.GetFloat("SensX").ToString("f0");
-		if(SensY == _37) GetComponent<GUIText>().text = string.Empty + PlayerPrefs.GetFloat("SensY").ToString("f0");
+		if(SensX == true) GetComponent<GUIText>().text = string.Empty + PlayerPrefs.GetFloat("SensX").ToString("f0");
+		if(SensY == true) GetComponent<GUIText>().text = string.Empty + PlayerPrefs.GetFloat("SensY").ToString("f0");
 	}
 }
