@@ -12,31 +12,27 @@ public class AparecerGuiText : MonoBehaviour {
 		// Start snaps alpha to the opposite end so the fade has a full range to cover.
 		if(GuiText == true){
 			if(Aparecer == true){
-				int _0 = 0;
-				Color _1 = GetComponent<GUIText>().color;
-				_1.a = _0;
-				GetComponent<GUIText>().color = _1;
+				Color color = GetComponent<GUIText>().color;
+				color.a = 0;
+				GetComponent<GUIText>().color = color;
 			}
 			if(Desaparecer == true){
-				int _2 = 1;
-				Color _3 = GetComponent<GUIText>().color;
-				_3.a = _2;
-				GetComponent<GUIText>().color = _3;
+				Color color = GetComponent<GUIText>().color;
+				color.a = 1;
+				GetComponent<GUIText>().color = color;
 			}
 		}
 		
 		if(GuiTexture == true){
 			if(Aparecer == true){
-				int _4 = 0;
-				Color _5 = GetComponent<GUITexture>().color;
-				_5.a = _4;
-				GetComponent<GUITexture>().color = _5;
+				Color color = GetComponent<GUITexture>().color;
+				color.a = 0;
+				GetComponent<GUITexture>().color = color;
 			}
 			if(Desaparecer == true){
-				int _6 = 1;
-				Color _7 = GetComponent<GUITexture>().color;
-				_7.a = _6;
-				GetComponent<GUITexture>().color = _7;
+				Color color = GetComponent<GUITexture>().color;
+				color.a = 1;
+				GetComponent<GUITexture>().color = color;
 			}
 		}
 	}
@@ -47,39 +43,31 @@ public class AparecerGuiText : MonoBehaviour {
 			// frame's step; with velocidad 2 at 60 fps, about 0.033 per frame.
 			if(Aparecer == true)
 				if(GetComponent<GUIText>().color.a < 1){
-				float _8 = GetComponent<GUIText>().color.a
-				+ Time.deltaTime * velocidad;
-				Color _9 = GetComponent<GUIText>().color;
-				_9.a = _8;
-				GetComponent<GUIText>().color = _9;
+				Color color = GetComponent<GUIText>().color;
+				color.a += Time.deltaTime * velocidad;
+				GetComponent<GUIText>().color = color;
 			}
 			// If both flags are set the two steps cancel each frame.
 			if(Desaparecer == true)
 				if(GetComponent<GUIText>().color.a > 0){
-				float _10 = GetComponent<GUIText>().color.a
-				- Time.deltaTime * velocidad;
-				Color _11 = GetComponent<GUIText>().color;
-				_11.a = _10;
-				GetComponent<GUIText>().color = _11;
+				Color color = GetComponent<GUIText>().color;
+				color.a -= Time.deltaTime * velocidad;
+				GetComponent<GUIText>().color = color;
 			}
 		}
 		
 		if(GuiTexture == true){
 			if(Aparecer == true)
 				if(GetComponent<GUITexture>().color.a < 1){
-				float _12 = GetComponent<GUITexture>().color.a
-				+ Time.deltaTime * velocidad;
-				Color _13 = GetComponent<GUITexture>().color;
-				_13.a = _12;
-				GetComponent<GUITexture>().color = _13;
+				Color color = GetComponent<GUITexture>().color;
+				color.a += Time.deltaTime * velocidad;
+				GetComponent<GUITexture>().color = color;
 			}
 			if(Desaparecer == true)
 				if(GetComponent<GUITexture>().color.a > 0){
-				float _14 = GetComponent<GUITexture>().color.a
-				- Time.deltaTime * velocidad;
-				Color _15 = GetComponent<GUITexture>().color;
-				_15.a = _14;
-				GetComponent<GUITexture>().color = _15;
+				Color color = GetComponent<GUITexture>().color;
+				color.a -= Time.deltaTime * velocidad;
+				GetComponent<GUITexture>().color = color;
 			}
 		}
 	}

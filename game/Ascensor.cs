@@ -45,8 +45,8 @@ public class Ascensor : MonoBehaviour {
 		if(brillando == true && materials.Length >= 1){
 			counterbrillar += Time.deltaTime;
 			// PingPong keeps the glow intensity between 0 and 0.007 before gamma conversion.
-			float _16 = Mathf.PingPong(Time.time * 0.02f, 0.007f);
-			emisivo = Color.white * Mathf.LinearToGammaSpace(_16);
+			float emission = Mathf.PingPong(Time.time * 0.02f, 0.007f);
+			emisivo = Color.white * Mathf.LinearToGammaSpace(emission);
 			z = 0;
 			// The keyword is enabled after each SetColor, in the loop's increment clause.
 			for (; z < materials.Length;  GetComponent<Renderer>().materials[z].EnableKeyword ("_EMISSION"), z++)

@@ -20,21 +20,19 @@ public class BarraSensibilidad : MonoBehaviour {
 		if(Xaxis == true){
 			// Reads the saved position before the default is written, so on first run x becomes 0
 			// and the clamp in Update moves it to minimo.
-			float _17 = PlayerPrefs.GetFloat("PosXSense");
-			Vector3 _18 = transform.localPosition;
-			_18.x = _17;
-			transform.localPosition = _18;
+			Vector3 position = transform.localPosition;
+			position.x = PlayerPrefs.GetFloat("PosXSense");
+			transform.localPosition = position;
 			if(!PlayerPrefs.HasKey("PosXSense")){
 				PlayerPrefs.SetFloat("SensX", 8);
 				PlayerPrefs.SetFloat("PosXSense", 0.41f);
 			}
 		}
 		if(Yaxis == true){
-			float _19 = PlayerPrefs.GetFloat("PosYSense");
-			Vector3 _20 = transform.localPosition;
+			Vector3 position = transform.localPosition;
 			// The Y slider also moves along x; only the pref keys differ.
-			_20.x = _19;
-			transform.localPosition = _20;
+			position.x = PlayerPrefs.GetFloat("PosYSense");
+			transform.localPosition = position;
 			if(!PlayerPrefs.HasKey("PosYSense")){
 				PlayerPrefs.SetFloat("SensY", 8);
 				PlayerPrefs.SetFloat("PosYSense", 0.41f);
@@ -44,22 +42,19 @@ public class BarraSensibilidad : MonoBehaviour {
 	
 	public virtual void Update(){
 		if(!(transform.localPosition.x >= minimo)){
-			float _21 = minimo;
-			Vector3 _22 = transform.localPosition;
-			_22.x = _21;
-			transform.localPosition = _22;
+			Vector3 position = transform.localPosition;
+			position.x = minimo;
+			transform.localPosition = position;
 		}
 		if(!(transform.localPosition.x <= maximo)){
-			float _23 = maximo;
-			Vector3 _24 = transform.localPosition;
-			_24.x = _23;
-			transform.localPosition = _24;
+			Vector3 position = transform.localPosition;
+			position.x = maximo;
+			transform.localPosition = position;
 		}
 		if(Input.touchCount == 0){
-			 float _25 = y;
-			Vector3 _26 = transform.localPosition;
-			_26.y = _25;
-			transform.localPosition = _26;
+			Vector3 position = transform.localPosition;
+			position.y = y;
+			transform.localPosition = position;
 			// Releasing all touches drops the drag and restores the original y.
 			this.Mover = false;
 		}
@@ -85,10 +80,9 @@ public class BarraSensibilidad : MonoBehaviour {
 								PlayerPrefs.SetFloat("SensY", posicion);
 								PlayerPrefs.SetFloat("PosYSense", transform.localPosition.x);
 							}
-							float _27 = posy;
-							Vector3 _28 = transform.position;
-							_28.y = _27;
-							transform.position = _28;
+							Vector3 position = transform.position;
+							position.y = posy;
+							transform.position = position;
 						}
 					}
 				}

@@ -39,14 +39,12 @@ void Lanzar ()
 
 			PlayerPrefs.DeleteKey("PAUSA");
 
-			int posicion=1;
-
-			Vector3 temp = Inv.transform.localPosition;		
+			Vector3 cerrado = Inv.transform.localPosition;		
 
 			// Sets the inventory panel's local y to 1.
-			temp.y = posicion;	
+			cerrado.y = 1;	
 
-			Inv.transform.localPosition = temp;
+			Inv.transform.localPosition = cerrado;
 
 			Ico.SetActive(true);
 
@@ -73,21 +71,17 @@ void Update ()
 
 				if(Control.elegido != null){
 
-					int opaco=1;
+					Color  colorBoton = GetComponent<GUITexture>().color;
 
-					Color  temp1 = GetComponent<GUITexture>().color;
+					colorBoton.a = 1;
 
-					float tempp = temp1.a = opaco;
+					GetComponent<GUITexture>().color = colorBoton;
 
-					GetComponent<GUITexture>().color = temp1;
+						Color  colorTexto = GetComponentInChildren<GUIText>().color;
 
-						int opaco1=1;
+						colorTexto.a = 1;
 
-						Color  temp3 = GetComponentInChildren<GUIText>().color;
-
-						float tempp1 = temp3.a = opaco1;
-
-						GetComponentInChildren<GUIText>().color = temp3;
+						GetComponentInChildren<GUIText>().color = colorTexto;
 
 						if(PlayerPrefs.HasKey("Ingles"))
 
@@ -104,25 +98,17 @@ void Update ()
 
 					} else {
 
-					float opaco=0.2f;
+					Color  colorBoton = GetComponent<GUITexture>().color;
 
-					
+					colorBoton.a = 0.2f;
 
-					Color  temp1 = GetComponent<GUITexture>().color;
+					GetComponent<GUITexture>().color = colorBoton;
 
-					float tempp = temp1.a = opaco;
+					Color  colorTexto = GetComponentInChildren<GUIText>().color;
 
-					GetComponent<GUITexture>().color = temp1;
+					colorTexto.a = 0.2f;
 
-					float opaco1=0.2f;
-
-					
-
-					Color  temp3 = GetComponentInChildren<GUIText>().color;
-
-					float tempp1 = temp3.a = opaco1;
-
-					GetComponentInChildren<GUIText>().color = temp3;
+					GetComponentInChildren<GUIText>().color = colorTexto;
 
 					if(PlayerPrefs.HasKey("Ingles"))
 
@@ -156,7 +142,7 @@ void Update ()
 
 		if (PlayerPrefs.GetString ("USAR") == "" && Menu == true) {
 
-			Descripccion.GetComponent<GUIText> ().text = "" + "";
+			Descripccion.GetComponent<GUIText> ().text = "";
 
 			BotonUsar.SetActive (false);
 

@@ -101,13 +101,11 @@ public class MoverObjeto : MonoBehaviour {
 			// These hold the chosen Euler angles at their starting values.
 			if (x == true) {
 
-				float valZ = rotIni.eulerAngles.x;
+				Vector3 angulos = transform.eulerAngles;
 
-				Vector3 temp = transform.eulerAngles;
+				angulos.x = rotIni.eulerAngles.x;
 
-				float temp3 = temp.x = valZ;
-
-				transform.eulerAngles = temp;
+				transform.eulerAngles = angulos;
 
 				}
 
@@ -115,13 +113,11 @@ public class MoverObjeto : MonoBehaviour {
 
 			if (y == true) {
 
-			float valZ = rotIni.eulerAngles.y;
+			Vector3 angulos = transform.eulerAngles;
 
-			Vector3 temp = transform.eulerAngles;
+			angulos.y = rotIni.eulerAngles.y;
 
-			float temp3 = temp.y = valZ;
-
-			transform.eulerAngles = temp;
+			transform.eulerAngles = angulos;
 
 			}
 
@@ -129,13 +125,11 @@ public class MoverObjeto : MonoBehaviour {
 
 			if (z == true) {
 
-			float valZ = rotIni.eulerAngles.z;
+			Vector3 angulos = transform.eulerAngles;
 
-			Vector3 temp = transform.eulerAngles;
+			angulos.z = rotIni.eulerAngles.z;
 
-			float temp3 = temp.z = valZ;
-
-			transform.eulerAngles = temp;
+			transform.eulerAngles = angulos;
 
 			}
 

@@ -29,12 +29,11 @@ public class Texto : MonoBehaviour
         // Si el counter es menor, 0.2, el color alpha se vuelve 0.
         if (!(counter >= 0.2f)) {
             /// Atenuar entrada de alpha
-            int num = 0;
             var color = GetComponent<GUIText>().color;
             // Alpha is forced to 0 while counter is under 0.2, so a freshly reset message stays
             // invisible for about 0.2 seconds.
-            float num2 = color.a = num;
-            Color color2 = GetComponent<GUIText>().color = color;
+            color.a = 0;
+            GetComponent<GUIText>().color = color;
             fondo.SetActive(false);
         }
         // Si el counter esta entre 0.2 y 4, muestra su panel de fondo y hasta que se gaste el color muestra el texto.
@@ -43,10 +42,9 @@ public class Texto : MonoBehaviour
             // a reset to 0.
             fondo.SetActive(true);
             /// Atenuar mostrar
-            int num3 = 1;
-            var color3 = GetComponent<GUIText>().color;
-            float num4 = color3.a = num3;
-            Color color4 = GetComponent<GUIText>().color = color3;
+            var color = GetComponent<GUIText>().color;
+            color.a = 1;
+            GetComponent<GUIText>().color = color;
             GetComponent<GUIText>().text = text;
         }
         // Si el counter es mayor a 4, atenua el color, cuando este es igual a 0, pierde la imagen de fondo.
@@ -55,10 +53,9 @@ public class Texto : MonoBehaviour
             // Desaparicion
             if (!(GetComponent<GUIText>().color.a <= 0)) {
                 // Alpha drops by deltaTime per step, so fading from 1 takes about one second.
-                float num5 = GetComponent<GUIText>().color.a - Time.deltaTime;
-                var color5 = GetComponent<GUIText>().color;
-                float num6 = color5.a = num5;
-                Color color6 = GetComponent<GUIText>().color = color5;
+                var color = GetComponent<GUIText>().color;
+                color.a -= Time.deltaTime;
+                GetComponent<GUIText>().color = color;
             }
             // The panel hides only once alpha reaches 0, after the fade ends.
             if (!(GetComponent<GUIText>().color.a > 0)) fondo.SetActive(false);
