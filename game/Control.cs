@@ -57,7 +57,7 @@ public class Control : MonoBehaviour
 			puntero.SetActive(false);
 			apuntador.SetActive(false);
 		}else{
-			GUILayer capa = (GUILayer)cam.GetComponent(typeof(GUILayer));
+			GUILayer capa = cam.GetComponent<GUILayer>();
 			GUIElement elemento = capa.HitTest(Input.mousePosition);
 			// The ray goes through the screen centre, so aiming follows the camera, not the mouse.
 			Ray ray = cam.ScreenPointToRay(new Vector3(Screen.width * 0.5f, Screen.height * 0.5f, 0));

@@ -351,8 +351,4 @@ public class Gui : MonoBehaviour
 			}
 		}
 	}
-	public void Main()
-	{
-
-	}
 }

@@ -174,8 +174,8 @@ public class Inicio : MonoBehaviour {
 			yield return new WaitForSeconds(4);//Esperar 4 segundos
 
 			
-			// Loading is destroyed here and also at 190. Only one branch can run per start,
-			// because this branch always leaves "Reset" set.
+			// Loading is destroyed here and also in the branch below. Only one branch can run per
+			// start, because this branch always leaves "Reset" set.
 			Destroy(Loading.gameObject);//Destruimos la imagen del Loading
 			Camara.SetActive(true);//Activamos la camara de la intro
 
@@ -223,14 +223,13 @@ public class Inicio : MonoBehaviour {
 		
 			// X = 1000 moves the new instance away from the playable area, so only its inventory
 			// entry matters.
-			int i = 1000;
 			// The prefab must exist under Resources/Objetos with this exact name. Load returns
 			// null otherwise, and Instantiate then throws, stopping the remaining restores.
 			Objeto = Instantiate(Resources.Load("Objetos/Botella Agua", typeof(GameObject))) as GameObject;
 			// The name is set explicitly because Unity appends "(Clone)" to instantiated objects.
 			Objeto.name = "Botella Agua";
 			Vector3 position = Objeto.transform.position;
-			position.x = i;
+			position.x = 1000;
 			Objeto.transform.position = position;
 			// Inventario takes one object at a time through these static fields, and each block
 			// overwrites them. The 0.1 s wait spaces the hand-offs so they do not all happen in
@@ -244,11 +243,10 @@ public class Inicio : MonoBehaviour {
 		if(PlayerPrefs.HasKey("Cable" + "Recogido"))//Comprobamos si tiene "Cable" y lo activa
 		{
 		
-			int i = 1000;
 			Objeto = Instantiate(Resources.Load("Objetos/Cable", typeof(GameObject))) as GameObject;
 			Objeto.name = "Cable";
 			Vector3 position = Objeto.transform.position;
-			position.x = i;
+			position.x = 1000;
 			Objeto.transform.position = position;
 			Inventario.objeto = Objeto;
 			Inventario.recoger = true;
@@ -258,11 +256,10 @@ public class Inicio : MonoBehaviour {
 		if(PlayerPrefs.HasKey("Gancho" + "Recogido"))//Comprobamos si tiene "Gancho" y lo activa
 		{
 		
-			int i = 1000;
 			Objeto = Instantiate(Resources.Load("Objetos/Gancho", typeof(GameObject))) as GameObject;
 			Objeto.name = "Gancho";
 			Vector3 position = Objeto.transform.position;
-			position.x = i;
+			position.x = 1000;
 			Objeto.transform.position = position;
 			Inventario.objeto = Objeto;
 			Inventario.recoger = true;
@@ -273,11 +270,10 @@ public class Inicio : MonoBehaviour {
 		if(PlayerPrefs.HasKey("Interruptor" + "Recogido"))//Comprobamos si tiene "Interruptor" y lo activa
 		{
 		
-			int i = 1000;
 			Objeto = Instantiate(Resources.Load("Objetos/Interruptor", typeof(GameObject))) as GameObject;
 			Objeto.name = "Interruptor";
 			Vector3 position = Objeto.transform.position;
-			position.x = i;
+			position.x = 1000;
 			Objeto.transform.position = position;
 			Inventario.objeto = Objeto;
 			Inventario.recoger = true;
@@ -287,11 +283,10 @@ public class Inicio : MonoBehaviour {
 		if(PlayerPrefs.HasKey("Libro" + "Recogido"))//Comprobamos si tiene "Libro" y lo activa
 		{
 		
-			int i = 1000;
 			Objeto = Instantiate(Resources.Load("Objetos/Libro", typeof(GameObject))) as GameObject;
 			Objeto.name = "Libro";
 			Vector3 position = Objeto.transform.position;
-			position.x = i;
+			position.x = 1000;
 			Objeto.transform.position = position;
 			Inventario.objeto = Objeto;
 			Inventario.recoger = true;
@@ -301,11 +296,10 @@ public class Inicio : MonoBehaviour {
 		if(PlayerPrefs.HasKey("Linterna" + "Recogido"))//Comprobamos si tiene "Linterna" y lo activa
 		{
 		
-			int i = 1000;
 			Objeto = Instantiate(Resources.Load("Objetos/Linterna", typeof(GameObject))) as GameObject;
 			Objeto.name = "Linterna";
 			Vector3 position = Objeto.transform.position;
-			position.x = i;
+			position.x = 1000;
 			Objeto.transform.position = position;
 			Inventario.objeto = Objeto;
 			Inventario.recoger = true;
@@ -315,11 +309,10 @@ public class Inicio : MonoBehaviour {
 		if(PlayerPrefs.HasKey("Llave Ascensor" + "Recogido"))//Comprobamos si tiene "Llave Ascensor" y lo activa
 		{
 		
-			int i = 1000;
 			Objeto = Instantiate(Resources.Load("Objetos/Llave Ascensor", typeof(GameObject))) as GameObject;
 			Objeto.name = "Llave Ascensor";
 			Vector3 position = Objeto.transform.position;
-			position.x = i;
+			position.x = 1000;
 			Objeto.transform.position = position;
 			Inventario.objeto = Objeto;
 			Inventario.recoger = true;
@@ -329,11 +322,10 @@ public class Inicio : MonoBehaviour {
 		if(PlayerPrefs.HasKey("Llave" + "Recogido"))//Comprobamos si tiene "Llave" y lo activa
 		{
 		
-			int i = 1000;
 			Objeto = Instantiate(Resources.Load("Objetos/Llave", typeof(GameObject))) as GameObject;
 			Objeto.name = "Llave";
 			Vector3 position = Objeto.transform.position;
-			position.x = i;
+			position.x = 1000;
 			Objeto.transform.position = position;
 			Inventario.objeto = Objeto;
 			Inventario.recoger = true;
@@ -343,11 +335,10 @@ public class Inicio : MonoBehaviour {
 		if(PlayerPrefs.HasKey("Llave Secreta" + "Recogido"))//Comprobamos si tiene "Llave Secreta" y lo activa
 		{
 		
-			int i = 1000;
 			Objeto = Instantiate(Resources.Load("Objetos/Llave Secreta", typeof(GameObject))) as GameObject;
 			Objeto.name = "Llave Secreta";
 			Vector3 position = Objeto.transform.position;
-			position.x = i;
+			position.x = 1000;
 			Objeto.transform.position = position;
 			Inventario.objeto = Objeto;
 			Inventario.recoger = true;
@@ -358,11 +349,10 @@ public class Inicio : MonoBehaviour {
 		if(PlayerPrefs.HasKey("Llave Inglesa" + "Recogido"))//Comprobamos si tiene "Llave Inglesa" y lo activa
 		{
 		
-			int i = 1000;
 			Objeto = Instantiate(Resources.Load("Objetos/Llave Inglesa",typeof(GameObject))) as GameObject;
 			Objeto.name = "Llave Inglesa";
 			Vector3 position = Objeto.transform.position;
-			position.x = i;
+			position.x = 1000;
 			Objeto.transform.position = position;
 			Inventario.objeto = Objeto;
 			Inventario.recoger = true;
@@ -372,11 +362,10 @@ public class Inicio : MonoBehaviour {
 		if(PlayerPrefs.HasKey("Llave Reja" + "Recogido"))//Comprobamos si tiene "Llave Reja" y lo activa
 		{
 		
-			int i = 1000;
 			Objeto = Instantiate(Resources.Load("Objetos/Llave Reja", typeof(GameObject))) as GameObject;
 			Objeto.name = "Llave Reja";
 			Vector3 position = Objeto.transform.position;
-			position.x = i;
+			position.x = 1000;
 			Objeto.transform.position = position;
 			Inventario.objeto = Objeto;
 			Inventario.recoger = true;
@@ -387,11 +376,10 @@ public class Inicio : MonoBehaviour {
 		if(PlayerPrefs.HasKey("Martillo" + "Recogido"))//Comprobamos si tiene "Martillo" y lo activa
 		{
 		
-			int i = 1000;
 			Objeto = Instantiate(Resources.Load("Objetos/Martillo", typeof(GameObject))) as GameObject;
 			Objeto.name = "Martillo";
 			Vector3 position = Objeto.transform.position;
-			position.x = i;
+			position.x = 1000;
 			Objeto.transform.position = position;
 			Inventario.objeto = Objeto;
 			Inventario.recoger = true;
@@ -402,11 +390,10 @@ public class Inicio : MonoBehaviour {
 		if(PlayerPrefs.HasKey("Medio Sandwich" + "Recogido"))//Comprobamos si tiene "Medio Sandwich" y lo activa
 		{
 		
-			int i = 1000;
 			Objeto = Instantiate(Resources.Load("Objetos/Medio Sandwich", typeof(GameObject))) as GameObject;
 			Objeto.name = "Medio Sandwich";
 			Vector3 position = Objeto.transform.position;
-			position.x = i;
+			position.x = 1000;
 			Objeto.transform.position = position;
 			Inventario.objeto = Objeto;
 			Inventario.recoger = true;
@@ -416,11 +403,10 @@ public class Inicio : MonoBehaviour {
 		if(PlayerPrefs.HasKey("Palanca" + "Recogido"))//Comprobamos si tiene "Palanca" y lo activa
 		{
 		
-			int i = 1000;
 			Objeto = Instantiate(Resources.Load("Objetos/Palanca",typeof(GameObject))) as GameObject;
 			Objeto.name = "Palanca";
 			Vector3 position = Objeto.transform.position;
-			position.x = i;
+			position.x = 1000;
 			Objeto.transform.position = position;
 			Inventario.objeto = Objeto;
 			Inventario.recoger = true;
@@ -431,11 +417,10 @@ public class Inicio : MonoBehaviour {
 		if(PlayerPrefs.HasKey("Rubi" + "Recogido"))//Comprobamos si tiene "Rubi" y lo activa
 		{
 		
-			int i = 1000;
 			Objeto = Instantiate(Resources.Load("Objetos/Rubi",typeof(GameObject))) as GameObject;
 			Objeto.name = "Rubi";
 			Vector3 position = Objeto.transform.position;
-			position.x = i;
+			position.x = 1000;
 			Objeto.transform.position = position;
 			Inventario.objeto = Objeto;
 			Inventario.recoger = true;
@@ -446,11 +431,10 @@ public class Inicio : MonoBehaviour {
 		if(PlayerPrefs.HasKey("Tile" + "Recogido"))//Comprobamos si tiene "Tile" y lo activa
 		{
 		
-			int i = 1000;
 			Objeto = Instantiate(Resources.Load("Objetos/Tile", typeof(GameObject))) as GameObject;
 			Objeto.name = "Tile";
 			Vector3 position = Objeto.transform.position;
-			position.x = i;
+			position.x = 1000;
 			Objeto.transform.position = position;
 			Inventario.objeto = Objeto;
 			Inventario.recoger = true;
@@ -461,11 +445,10 @@ public class Inicio : MonoBehaviour {
 		if(PlayerPrefs.HasKey("Trozo Cuadro" + "Recogido"))//Comprobamos si tiene "Trozo Cuadro" y lo activa
 		{
 		
-			int i = 1000;
 			Objeto = Instantiate(Resources.Load("Objetos/Trozo Cuadro", typeof(GameObject))) as GameObject;
 			Objeto.name = "Trozo Cuadro";
 			Vector3 position = Objeto.transform.position;
-			position.x = i;
+			position.x = 1000;
 			Objeto.transform.position = position;
 			Inventario.objeto = Objeto;
 			Inventario.recoger = true;
@@ -475,11 +458,10 @@ public class Inicio : MonoBehaviour {
 		if(PlayerPrefs.HasKey("Destornillador" + "Recogido"))//Comprobamos si tiene "Destornillador" y lo activa
 		{
 		
-			int i = 1000;
 			Objeto = Instantiate(Resources.Load("Objetos/Destornillador",typeof(GameObject))) as GameObject;
 			Objeto.name = "Destornillador";
 			Vector3 position = Objeto.transform.position;
-			position.x = i;
+			position.x = 1000;
 			Objeto.transform.position = position;
 			Inventario.objeto = Objeto;
 			Inventario.recoger = true;
@@ -488,9 +470,5 @@ public class Inicio : MonoBehaviour {
 		}
 		yield return null;
 		
-	}
-	
-	public virtual void Main () {
-			
 	}
 }

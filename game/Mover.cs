@@ -48,7 +48,7 @@ void FixedUpdate()
 
 		
 
-		CharacterController controller = (CharacterController)GetComponent(typeof(CharacterController));
+		CharacterController controller = GetComponent<CharacterController>();
 
 		// Move takes a displacement, so the velocity is scaled by the frame time here.
 		CollisionFlags flags = controller.Move(moveDirection * Time.deltaTime);

@@ -3,7 +3,7 @@ using System.Collections;
 
 [System.Serializable]
 public class Puertas : MonoBehaviour {
-	public  bool Error = new bool();
+	public  bool Error;
 	public GameObject ObjetoPos;
 	public Vector3 posicionObj;
 	public GameObject Activar1;
@@ -74,7 +74,7 @@ public class Puertas : MonoBehaviour {
 		{
 			PlayerPrefs.SetInt (gameObject.name + "Activo", 1);
 			// With no Target set, the door rotates itself.
-			if(Target == null) Target = transform.transform.gameObject;
+			if(Target == null) Target = transform.gameObject;
 			rotIni = Target.transform.localRotation;			
 			
 			startTime = Time.time;
@@ -108,7 +108,7 @@ public class Puertas : MonoBehaviour {
 		if (rotar == true)  
 		{
 			PlayerPrefs.SetInt (gameObject.name + "Activo", 1);
-			if(Target == null) Target = transform.transform.gameObject;
+			if(Target == null) Target = transform.gameObject;
 			rotIni = Target.transform.localRotation;			
 			
 			startTime = Time.time;

@@ -91,7 +91,7 @@ public class SiPref : MonoBehaviour {
         // The start pose is taken at launch; Target defaults to this object.
         if ((mover == true) || (rotar  == true))  
 		{
-  	        if(Target == null) Target = transform.transform.gameObject;
+  	        if(Target == null) Target = transform.gameObject;
             posIni = Target.transform.localPosition;
             rotIni = Target.transform.localRotation;
 			startTime = Time.time;

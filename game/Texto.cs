@@ -61,8 +61,4 @@ public class Texto : MonoBehaviour
             if (!(GetComponent<GUIText>().color.a > 0)) fondo.SetActive(false);
         }
     }
-
-    public virtual void Main()
-    {
-    }
 }

@@ -4,8 +4,6 @@ public class scr_camera_rotate : MonoBehaviour
 {
     public float rotate_amount;
 
-    public scr_camera_rotate() { }
-
     public void Start() { }
 
     /// <summary>
@@ -13,6 +11,4 @@ public class scr_camera_rotate : MonoBehaviour
     /// Time.timeScale.
     /// </summary>
     public void Update() { transform.rotation = Quaternion.Euler(transform.eulerAngles.x, Mathf.Sin(Time.realtimeSinceStartup) * rotate_amount + transform.eulerAngles.y, transform.eulerAngles.z); }
-
-    public void Main() { }
 }
