@@ -171,10 +171,7 @@ public class Accion : MonoBehaviour
 		// just over a second after loading, and the flag is cleared so it runs only once.
 		if (counterForce == true)
 			counterF = counterF + Time.deltaTime;
-		if (counterF <= 1)
-		{
-		}
-		else
+		if (counterF > 1)
 		{
 			counterForce = false;
 			counterF = 0f;

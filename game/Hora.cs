@@ -9,12 +9,12 @@ public class Hora : MonoBehaviour {
 	public GameObject Demonio;
 	public GameObject Gui;
 	
-	private int x;
+	private int muertes;
 	
 	void Start () {
 	
-	if(PlayerPrefs.HasKey("Muerte"))x = PlayerPrefs.GetInt("Muerte");
-	else x = 0;
+	if(PlayerPrefs.HasKey("Muerte"))muertes = PlayerPrefs.GetInt("Muerte");
+	else muertes = 0;
 	
 	}
 	
@@ -24,8 +24,8 @@ public class Hora : MonoBehaviour {
 		// "00 : 00" is read and never show it first.
 		if(tiempo == "00 : 00"){
 			
-			x++;
-			PlayerPrefs.SetInt("Muerte",x);
+			muertes++;
+			PlayerPrefs.SetInt("Muerte",muertes);
 			PlayerPrefs.SetInt("Reset",0);
 			Demonio.SetActive(true);
 			Gui.SetActive(false);

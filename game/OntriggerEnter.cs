@@ -118,11 +118,11 @@ public class OntriggerEnter : MonoBehaviour
 
 	
 
-	private bool m = false;
+	private bool moviendo = false;
 
 
 
-	private bool r = false;
+	private bool rotando = false;
 
 	private float startTime;
 
@@ -146,7 +146,7 @@ public class OntriggerEnter : MonoBehaviour
 
 		counter = 0 ;
 
-		m 		= false;
+		moviendo 		= false;
 
 
 
@@ -396,7 +396,7 @@ public class OntriggerEnter : MonoBehaviour
 
 					}
 
-				r= true;
+				rotando= true;
 
 				}
 
@@ -422,7 +422,7 @@ public class OntriggerEnter : MonoBehaviour
 
 					}
 
-				m= true;
+				moviendo= true;
 
 				}
 
@@ -515,13 +515,13 @@ public class OntriggerEnter : MonoBehaviour
 
 
 
-			if (m ==true ||r == true) {
+			if (moviendo ==true ||rotando == true) {
 
 				counter = counter +  Time.deltaTime;
 
 				}
 
-				if (m ==true) {
+				if (moviendo ==true) {
 
 					// The lerp parameter goes past 1 after duration, and Lerp and Slerp clamp it,
 					// so the target holds its final pose.
@@ -533,7 +533,7 @@ public class OntriggerEnter : MonoBehaviour
 
 				}
 
-				if (r ==true) {
+				if (rotando ==true) {
 
 					target.transform.localRotation = Quaternion.Slerp(rotacionInicio, res, (Time.time - startTime) / duration );
 

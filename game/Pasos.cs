@@ -22,7 +22,7 @@ public class Pasos : MonoBehaviour {
 	private float counter;
 	private float total;
 	private float volumen;
-	private bool random;
+	private bool alternar;
 	private float actualizar;
 	
 	
@@ -123,14 +123,14 @@ public class Pasos : MonoBehaviour {
 		{
 			counter = 0;
 			// Switches between the two clips of the surface on every step.
-			if (random == true) 
+			if (alternar == true) 
 			{
 				GetComponent<AudioSource>().PlayOneShot(sonido, volumen);	
-				random = false;
+				alternar = false;
 			} else
 			{
 				GetComponent<AudioSource>().PlayOneShot(sonido2, volumen);	
-				random = true;
+				alternar = true;
 			}
 		}
 	}

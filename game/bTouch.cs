@@ -251,35 +251,35 @@ public class bTouch : MonoBehaviour
 	/// </summary>
 	public static void SetTouchState(string key)
 	{
-		int key2 = instance.GetKey(key);
-		if (key2 == -1)
+		int index = instance.GetKey(key);
+		if (index == -1)
 		{
-			tTouchClass tTouchClass = new tTouchClass();
-			tTouchClass.Key = key;
-			tTouchClass.TouchState = true;
-			tTouchClass.Touch = true;
-			instance.ArrayTouch.Add(tTouchClass);
+			tTouchClass touch = new tTouchClass();
+			touch.Key = key;
+			touch.TouchState = true;
+			touch.Touch = true;
+			instance.ArrayTouch.Add(touch);
 		}
 		else
 		{
-			instance.ArrayTouch[key2].TouchState = true;
+			instance.ArrayTouch[index].TouchState = true;
 		}
 	}
 
 	public static void SetTouch(string key)
 	{
-		int key2 = instance.GetKey(key);
-		if (key2 == -1)
+		int index = instance.GetKey(key);
+		if (index == -1)
 		{
-			tTouchClass tTouchClass = new tTouchClass();
-			tTouchClass.Key = key;
-			tTouchClass.TouchState = true;
-			tTouchClass.Touch = true;
-			instance.ArrayTouch.Add(tTouchClass);
+			tTouchClass touch = new tTouchClass();
+			touch.Key = key;
+			touch.TouchState = true;
+			touch.Touch = true;
+			instance.ArrayTouch.Add(touch);
 		}
 		else
 		{
-			instance.ArrayTouch[key2].Touch = true;
+			instance.ArrayTouch[index].Touch = true;
 		}
 	}
 
@@ -289,18 +289,18 @@ public class bTouch : MonoBehaviour
 	/// </summary>
 	public static void SetTouchUpState(string key, bool UpInState)
 	{
-		int key2 = instance.GetKey(key);
+		int index = instance.GetKey(key);
 		if (UpInState)
 		{
-			instance.ArrayTouch[key2].UpInState = true;
+			instance.ArrayTouch[index].UpInState = true;
 		}
-		instance.ArrayTouch[key2].TouchState = false;
+		instance.ArrayTouch[index].TouchState = false;
 	}
 
 	public static void SetTouchUp(string key)
 	{
-		int key2 = instance.GetKey(key);
-		instance.ArrayTouch[key2].Touch = false;
+		int index = instance.GetKey(key);
+		instance.ArrayTouch[index].Touch = false;
 	}
 
 	/// <summary>
