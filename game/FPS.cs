@@ -10,7 +10,7 @@ public class FPS : MonoBehaviour {
 	private int frames = 0;
 	private float timeleft;
 	void  Start (){
-		if( !(bool)GetComponent("GUIText") )
+		if( !GetComponent("GUIText") )
 		{
 			print("FramesPerSecond needs a GUIText component!");
 			enabled = false;
